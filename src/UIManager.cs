@@ -440,6 +440,7 @@ public class UIManager : MonoBehaviour
                 TutorialFingerEnemyking.transform.position = TutorialEnemyKingSelectButton[2].transform.position;
             }
         }
+        PlayerPrefs.SetInt("CountIndexEnemy", countIndexEnemy);
         EnemySelect.current.setSkinSelect(countIndexEnemy);
     }
 

@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Sits on a "Spawner"-tagged object. While OnActive it makes one enemy every TimeSpawn seconds at
+/// its own position, picking the prefab by the weights SpawnBossByProb set.
+/// </summary>
+public class EnemySpawner : MonoBehaviour {
+
+	// The soldier, then Boss1 to Boss4, in the order of SpawnBossByProb's weights.
+	public GameObject[] EnemyPrefabs;
+	public bool OnActive;
+	public float TimeSpawn = 5;
+
+	float[] weights = { 100, 0, 0, 0, 0 };
+	List<GameObject> spawnList = new List<GameObject> ();
+	float lastSpawn;
+	bool wasActive;
+
+	void Update () {
+		if (!OnActive) {
+			wasActive = false;
+			return;
+		}
+		// The clock starts when the spawner is switched on, so the first enemy comes a full
+		// TimeSpawn later.
+		if (!wasActive) {
+			wasActive = true;
+			lastSpawn = Time.time;
+		}
+		if (Time.time >= lastSpawn + TimeSpawn) {
+			lastSpawn = Time.time;
+			SpawnOne ();
+		}
+	}
+
+	/// <summary>
+	/// Relative weights, e.g. (100, 0, 0, 0, 0) gives soldiers only and (60, 10, 10, 10, 10) a boss
+	/// four times in ten.
+	/// </summary>
+	public void SpawnBossByProb (float soldier, float boss1, float boss2, float boss3, float boss4) {
+		weights = new float[] { soldier, boss1, boss2, boss3, boss4 };
+	}
+
+	/// <summary>
+	/// Removes every enemy this spawner made that is still there, for a new match.
+	/// </summary>
+	public void ResetGame () {
+		for (int i = 0; i < spawnList.Count; i++) {
+			if (spawnList [i] != null) {
+				Destroy (spawnList [i]);
+			}
+		}
+		spawnList.Clear ();
+		wasActive = false;
+	}
+
+	void SpawnOne () {
+		int index = PickIndex ();
+		if (index < 0) {
+			return;
+		}
+		GameObject enemy = Instantiate (EnemyPrefabs [index]);
+		enemy.transform.position = transform.position;
+		enemy.SetActive (true);
+		// Enemies destroy themselves when they die, so the ones already gone are dropped here.
+		spawnList.RemoveAll (e => e == null);
+		spawnList.Add (enemy);
+	}
+
+	// Index of a prefab drawn by weight, or -1 when no prefab has a positive weight.
+	int PickIndex () {
+		if (EnemyPrefabs == null) {
+			return -1;
+		}
+		int count = Mathf.Min (weights.Length, EnemyPrefabs.Length);
+		float total = 0;
+		int last = -1;
+		for (int i = 0; i < count; i++) {
+			if (weights [i] > 0 && EnemyPrefabs [i] != null) {
+				total += weights [i];
+				last = i;
+			}
+		}
+		if (last < 0) {
+			return -1;
+		}
+		float roll = Random.Range (0f, total);
+		for (int i = 0; i < count; i++) {
+			if (weights [i] > 0 && EnemyPrefabs [i] != null) {
+				roll -= weights [i];
+				if (roll < 0) {
+					return i;
+				}
+			}
+		}
+		// Random.Range can return total itself.
+		return last;
+	}
+}
