@@ -64,7 +64,7 @@ public static class Program
 						Image image = g.GetComponent<Image>();
 						if (text != null)
 							Console.WriteLine(g.name + ": " + text.text.Replace("\n", " / "));
-						else if (image != null && image.sprite != null)
+						else if (image != null && image.sprite != null && image.sprite.name != g.name)
 							Console.WriteLine(g.name + ": [" + image.sprite.name + "]");
 					}
 					break;

@@ -77,6 +77,8 @@ public class KingController : MonoBehaviour
                 spawners[i].GetComponent<EnemySpawner>().OnActive = false;
             }
         }
+        // Without this GameManager's wave timer switches them back on within a second.
+        GameManager.current.Spawn = false;
 
         if (enemys.Length > 0)
         {

@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine keeps static state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the game as the host does, on PlayerPrefs of its own, with no saved progress.</summary>
+public abstract class GameTest : IDisposable
+{
+	protected static readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.json");
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", PrefsFile);
+		File.Delete(PrefsFile);
+		Program.Start();
+	}
+
+	/// <summary>Runs host commands, one a line.</summary>
+	protected static void Run(params string[] commands)
+	{
+		foreach (string command in commands)
+			Program.Command(command);
+	}
+
+	protected static T Find<T>(string name) where T : Component
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	public void Dispose()
+	{
+		File.Delete(PrefsFile);
+	}
+}
