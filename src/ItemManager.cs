@@ -48,91 +48,49 @@ public class ItemManager : MonoBehaviour {
 
 	void Awake () {
 		current = this;
-		TextAsset items = Resources.Load<TextAsset> ("Items");
-		if (items == null) {
-			Debug.Log ("ItemManager: Resources/Items.txt not found, the shop has no items");
-		} else {
-			ParseCatalogue (items.text);
-		}
-	}
-
-	/// <summary>
-	/// Blank lines and lines starting with # are skipped. A line with an unknown kind, the wrong
-	/// number of cells or a cell that is not a number where one is due is logged and skipped.
-	/// </summary>
-	void ParseCatalogue (string text) {
-		string[] lines = text.Split ('\n');
-		for (int i = 0; i < lines.Length; i++) {
-			string line = lines [i].Trim ();
-			if (line == string.Empty || line.StartsWith ("#")) {
-				continue;
-			}
-			string[] cells = line.Split (',');
-			for (int c = 0; c < cells.Length; c++) {
-				cells [c] = cells [c].Trim ();
-			}
-			bool read = false;
+		// Blank lines and lines starting with # are skipped.
+		foreach (string line in Resources.Load<TextAsset> ("Items").text.Split ('\n')) {
+			string[] cells = line.Trim ().Split (',');
 			switch (cells [0]) {
 			case "Weapon":
-				read = ReadWeapon (cells);
+				ReadWeapon (cells);
 				break;
 			case "Head":
-				read = ReadArmour (cells, heads);
+				ReadArmour (cells, heads);
 				break;
 			case "Body":
-				read = ReadArmour (cells, bodies);
+				ReadArmour (cells, bodies);
 				break;
 			case "Shoes":
-				read = ReadArmour (cells, shoes);
+				ReadArmour (cells, shoes);
 				break;
-			}
-			if (!read) {
-				Debug.Log ("ItemManager: skipped line " + (i + 1) + " of Items.txt: " + line);
 			}
 		}
 	}
 
 	// Weapon,name,character,type,typeAni,typeIdle,damage1..damage5,price1..price5
-	bool ReadWeapon (string[] cells) {
-		if (cells.Length != 16 || (cells [3] != "Twin" && cells [3] != "Single")) {
-			return false;
-		}
+	void ReadWeapon (string[] cells) {
 		WeaponData data = new WeaponData ();
 		data.name = cells [1];
 		data.character = cells [2];
 		data.type = cells [3];
-		if (!int.TryParse (cells [4], NumberStyles.Integer, CultureInfo.InvariantCulture, out data.typeAni)
-			|| !int.TryParse (cells [5], NumberStyles.Integer, CultureInfo.InvariantCulture, out data.typeIdle)) {
-			return false;
-		}
+		data.typeAni = int.Parse (cells [4]);
+		data.typeIdle = int.Parse (cells [5]);
 		for (int level = 0; level < 5; level++) {
-			if (!ReadNumber (cells [6 + level], out data.damage [level])
-				|| !ReadNumber (cells [11 + level], out data.price [level])) {
-				return false;
-			}
+			data.damage [level] = float.Parse (cells [6 + level], CultureInfo.InvariantCulture);
+			data.price [level] = float.Parse (cells [11 + level], CultureInfo.InvariantCulture);
 		}
 		weapons [data.name] = data;
-		return true;
 	}
 
 	// Head|Body|Shoes,id,name,character,price
-	bool ReadArmour (string[] cells, Dictionary<string, ArmourData> table) {
-		if (cells.Length != 5) {
-			return false;
-		}
+	void ReadArmour (string[] cells, Dictionary<string, ArmourData> table) {
 		ArmourData data = new ArmourData ();
 		data.id = cells [1];
 		data.name = cells [2];
 		data.character = cells [3];
-		if (!ReadNumber (cells [4], out data.price)) {
-			return false;
-		}
+		data.price = float.Parse (cells [4], CultureInfo.InvariantCulture);
 		table [data.id] = data;
-		return true;
-	}
-
-	bool ReadNumber (string cell, out float number) {
-		return float.TryParse (cell, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 	}
 
 	/// <summary>
@@ -140,9 +98,6 @@ public class ItemManager : MonoBehaviour {
 	/// and all five levels are filled, the caller picking its own.
 	/// </summary>
 	public void LoadWeapons (string name) {
-		if (name == null) {
-			return;
-		}
 		int levelAt = name.IndexOf (" Level");
 		string weapon = levelAt >= 0 ? name.Substring (0, levelAt) : name;
 		WeaponData data;
@@ -201,9 +156,7 @@ public class ItemManager : MonoBehaviour {
 
 	ArmourData FindArmour (Dictionary<string, ArmourData> table, string id) {
 		ArmourData data;
-		if (id == null || !table.TryGetValue (id, out data)) {
-			return null;
-		}
+		table.TryGetValue (id, out data);
 		return data;
 	}
 }
