@@ -74,6 +74,7 @@ public static class Scene
 		gm.CharPosOnSelect = Make("CharPosOnSelect", null, true, new Vector3(-4.65f, 0.31f, 0));
 		gm.CharPosOnSelectEnemy = Make("CharPosOnSelectEnemy", null, true, new Vector3(-6.26f, -1, 0));
 		gm.BackButton = Labelled("BackButton", canvas, false);
+		gm.BackButton.AddComponent<Button>();
 		gm.UnlockButton = Labelled("UnlockButton", shop, false);
 		gm.ItemUnlockButton = Labelled("ItemUnlockButton", shop, false);
 		gm.playerName = Label("playerName", mainPanel);
@@ -120,6 +121,7 @@ public static class Scene
 				ShopItem(ui.PanelItems[k], cells[1], counts);
 		}
 		ui.OpenShopButton = Labelled("OpenShopButton", mainPanel, true);
+		ui.OpenShopButton.AddComponent<Button>();
 		ui.SelectedContainer = Make("SelectedContainer", shop, false);
 		ui.SelectContainer = Make("SelectContainer", shop, false);
 		ui.SelectContainer.AddComponent<SelectContainer>();

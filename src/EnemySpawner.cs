@@ -9,27 +9,30 @@ public class EnemySpawner : MonoBehaviour {
 
 	// The soldier, then Boss1 to Boss4, in the order of SpawnBossByProb's weights.
 	public GameObject[] EnemyPrefabs;
-	public bool OnActive;
 	public float TimeSpawn = 5;
 
 	float[] weights = { 100, 0, 0, 0, 0 };
 	List<GameObject> spawnList = new List<GameObject> ();
-	float lastSpawn;
-	bool wasActive;
+	bool onActive;
+	float nextSpawn;
+
+	/// <summary>
+	/// Switching it on schedules the first enemy TimeSpawn seconds later, by the TimeSpawn set at
+	/// that moment; a TimeSpawn set while it is on counts from the next enemy.
+	/// </summary>
+	public bool OnActive {
+		get { return onActive; }
+		set {
+			if (value && !onActive) {
+				nextSpawn = Time.time + TimeSpawn;
+			}
+			onActive = value;
+		}
+	}
 
 	void Update () {
-		if (!OnActive) {
-			wasActive = false;
-			return;
-		}
-		// The clock starts when the spawner is switched on, so the first enemy comes a full
-		// TimeSpawn later.
-		if (!wasActive) {
-			wasActive = true;
-			lastSpawn = Time.time;
-		}
-		if (Time.time >= lastSpawn + TimeSpawn) {
-			lastSpawn = Time.time;
+		if (OnActive && Time.time >= nextSpawn) {
+			nextSpawn = Time.time + TimeSpawn;
 			SpawnOne ();
 		}
 	}
@@ -52,7 +55,6 @@ public class EnemySpawner : MonoBehaviour {
 			}
 		}
 		spawnList.Clear ();
-		wasActive = false;
 	}
 
 	void SpawnOne () {
@@ -70,9 +72,6 @@ public class EnemySpawner : MonoBehaviour {
 
 	// Index of a prefab drawn by weight, or -1 when no prefab has a positive weight.
 	int PickIndex () {
-		if (EnemyPrefabs == null) {
-			return -1;
-		}
 		int count = Mathf.Min (weights.Length, EnemyPrefabs.Length);
 		float total = 0;
 		int last = -1;

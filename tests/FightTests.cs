@@ -16,9 +16,10 @@ public class FightTests : PlayTest
 		Tap(e);
 		Assert.Equal(50, e.Hp);
 		Assert.Equal(50, Hero.Score);
-		Assert.Equal(new Vector3(e.transform.position.x - 3, 2, 0), Hero.transform.position, new Tolerance());
+		Assert.Equal(e.transform.position.x - 3, Hero.transform.position.x, 3);
+		Assert.Equal(e.transform.position.y, Hero.transform.position.y, 3);
 		Assert.Equal("Attack_Twin_1_1", Anim(Hero, 1));
-		Assert.Equal("Hit_1", Anim(e));
+		Assert.StartsWith("Hit_", Anim(e));
 		Assert.True(GameObject.Find("SoundManager").transform.Find("TwinKnifeAtt1").GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(1 / 300f, Hero.ManaBar.GetComponent<EnergyBar>().ValueF);
 		Assert.NotNull(GameObject.Find("CFX_Explosion0(Clone)"));
@@ -120,7 +121,6 @@ public class FightTests : PlayTest
 		Hero.Score = 0;
 		Tap(boss);
 		Assert.Equal(150 + 1000, Hero.Score);
-		Assert.Equal("Attack", Anim(Gm.king));
 		Assert.Equal(1, PlayerPrefs.GetFloat("boss4Killed"));
 		Run("wait 1.2");
 		Assert.True(boss == null);

@@ -18,11 +18,26 @@ public abstract class GameTest : IDisposable
 		Program.Start();
 	}
 
-	/// <summary>Runs host commands, one a line.</summary>
-	protected static void Run(params string[] commands)
+	/// <summary>Runs host commands, one a line, and returns what they printed; an error the host prints or a script throws fails the test.</summary>
+	protected static string Run(params string[] commands)
 	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
 		foreach (string command in commands)
-			Program.Command(command);
+		{
+			Console.SetOut(printed);
+			try
+			{
+				Program.Command(command);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.DoesNotContain("error:", printed.ToString());
+			Assert.Empty(Engine.Errors);
+		}
+		return printed.ToString();
 	}
 
 	protected static T Find<T>(string name) where T : Component

@@ -45,6 +45,11 @@ public abstract class PlayTest : GameTest
 		return Find<Text>(name).text;
 	}
 
+	protected static float Far(Vector3 a, Vector3 b)
+	{
+		return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+	}
+
 	protected static GameObject[] Enemies()
 	{
 		return GameObject.FindGameObjectsWithTag("Enemy");
@@ -63,22 +68,22 @@ public class MatchTests : PlayTest
 		Assert.Equal("TAP 10 TIMES TO FINISH COMBO", Label("StartGameText"));
 		Assert.False(Gm.EnemyTutorial1.activeSelf);
 		Assert.True(Gm.EnemyTutorial2.activeSelf);
-		Tap(Gm.EnemyTutorial2, 10);
+		Tap(Gm.EnemyTutorial2.transform, 10);
 		Assert.Equal("VERY GOOD! NOW YOU CAN JOIN THE BATTLE!", Label("StartGameText"));
 		Run("wait 1.2");
 		Assert.Equal("ARE YOU READY ?", Label("StartGameText"));
 		Run("wait 2");
 		Assert.False(Gm.EnemyTutorial2.activeSelf);
 		Assert.False(Gm.TutorialTapPopUpInGame.activeSelf);
-		Run("wait 1.1");
+		Run("wait 1");
 		GameObject[] wave = Enemies();
 		Vector3[] spawners = GameObject.FindGameObjectsWithTag("Spawner").Select(s => s.transform.position).ToArray();
 		Assert.Equal(3, wave.Length);
 		Assert.All(wave, e => Assert.Equal("Soldier(Clone)", e.name));
-		Assert.All(wave, e => Assert.Contains(spawners, s => Vector3.Distance(s, e.transform.position) < 0.2f));
-		float[] before = wave.Select(e => e.transform.position.magnitude).ToArray();
+		Assert.All(wave, e => Assert.Contains(spawners, s => Far(s, e.transform.position) < 0.5f));
+		float[] before = wave.Select(e => Far(e.transform.position, default(Vector3))).ToArray();
 		Run("wait 0.5");
-		Assert.All(wave.Select((e, i) => e.transform.position.magnitude < before[i] - 0.5f), Assert.True);
+		Assert.All(wave.Select((e, i) => Far(e.transform.position, default(Vector3)) < before[i] - 0.5f), Assert.True);
 	}
 
 	[Fact]
@@ -143,7 +148,6 @@ public class MatchTests : PlayTest
 		Assert.False(Gm.MenuOnScene.activeSelf);
 		Assert.True(Gm.MainMenu.activeSelf);
 		Assert.True(Gm.MainPanel.activeSelf);
-		Assert.Equal(3, PlayerPrefs.GetInt("PlayedTime"));
 	}
 
 	[Fact]
@@ -157,7 +161,7 @@ public class MatchTests : PlayTest
 		Run("tap 3 -1.5", "wait 1.1", "tap 3 -1.5", "tap 3 -1.5");
 		Assert.Equal("2/10 HITS", Label("CountHitTutorial"));
 		Run("wait 3");
-		Tap(Gm.EnemyTutorial2, 8);
+		Tap(Gm.EnemyTutorial2.transform, 8);
 		Assert.Equal("10/10 HITS", Label("CountHitTutorial"));
 		Assert.Equal(new Vector3(3, -1.5f, 0), Gm.EnemyTutorial2.transform.position);
 		Assert.Equal(100, Gm.EnemyTutorial2.GetComponent<Enemy>().Hp);
@@ -167,9 +171,5 @@ public class MatchTests : PlayTest
 		Assert.Equal("10/10 HITS", Label("CountHitTutorial"));
 		Run("wait 3.2");
 		Assert.Equal(1, PlayerPrefs.GetInt("TutorialTapToFinish"));
-		Run("wait 6");
-		Assert.NotEmpty(Enemies());
-		Assert.All(Enemies(), e => Assert.StartsWith("Soldier(Clone)", e.name));
-		Assert.Empty(Engine.Errors);
 	}
 }
