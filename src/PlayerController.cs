@@ -1027,6 +1027,8 @@ public class PlayerController : MonoBehaviour
         {
             plusDamage = 0;
         }
+        // The shown damage follows the bonus at once, not only at the next weapon set-up.
+        DamageCurrent = Damage + plusDamage;
         UIManager.current.setDamageText();
     }
     public void CharPosWhenPlay()

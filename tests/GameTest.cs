@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>Each test starts the game as the host does, on PlayerPrefs of its own, with no saved progress.</summary>
 public abstract class GameTest : IDisposable
 {
-	protected static readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.json");
+	protected static readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".json");
 
 	protected GameTest()
 	{

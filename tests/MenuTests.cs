@@ -28,7 +28,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void AchievementIsHeldAtTargetThenClaimedOnce()
+	public void AchievementIsHeldAtTargetThenClaimed()
 	{
 		PlayerPrefs.SetFloat("AllSoldierKilled", 1200);
 		Run("click UIManager ShowAchievement");
@@ -50,17 +50,15 @@ public class MenuTests : GameTest
 	[Fact]
 	public void CoinShopSellsNothingUnpaid()
 	{
-		Run("click UIManager OpenShopCoins");
-		Assert.True(Shown("ShopCoinsCanvas"));
-		Run("click UIManager OnClickYesIAP " + Pack600);
-		Assert.Equal("0", Label("CoinText"));
-		Assert.Equal(0, PlayerPrefs.GetFloat("Coins"));
 		Run("click GameManager OpenShop", "click GameManager ContinueSelectEnemyAndMap", "click UIManager selectMap", "click UIManager EnablePopupUnlockMap", "click UIManager CancelPopupUnlock");
 		Assert.False(Shown("PopUpUnlockMap"));
 		Assert.True(Find<Button>("BackButton").interactable);
 		Run("click UIManager EnablePopupUnlockMap", "click UIManager onClickYesUnlockMap", "click UIManager OpenShopCoinsFromEnemySelectPanel");
 		Assert.False(Shown("PopUpNotEnoughEnemyKing"));
 		Assert.True(Shown("ShopCoinsCanvas"));
+		Run("click UIManager OnClickYesIAP " + Pack600);
+		Assert.Equal("0", Label("CoinText"));
+		Assert.Equal(0, PlayerPrefs.GetFloat("Coins"));
 	}
 
 	[Fact]

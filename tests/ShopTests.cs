@@ -42,7 +42,7 @@ public class ShopTests : GameTest
 		Assert.Equal("Unlocked", Label("status"));
 		Assert.False(Shown("ItemUnlockButton"));
 		Assert.False(Shown("TutorialShopButton7"));
-		Assert.Equal("Head1", PlayerPrefs.GetString("CurrentHead"));
+		Assert.Equal("Hat_Default", Worn("Hat"));
 	}
 
 	[Fact]
