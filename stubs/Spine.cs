@@ -165,19 +165,12 @@ namespace Spine.Unity
 	{
 		public string initialSkinName;
 
-		private bool initialized;
-
 		public Spine.Skeleton Skeleton { get; } = new Spine.Skeleton();
 
-		// Shows initialSkinName; once initialized, only does so again when overwrite is true.
+		// Shows initialSkinName.
 		public void Initialize(bool overwrite)
 		{
-			if (initialized && !overwrite)
-			{
-				return;
-			}
 			Skeleton.SetSkin(initialSkinName);
-			initialized = true;
 		}
 	}
 

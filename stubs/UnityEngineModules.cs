@@ -164,8 +164,6 @@ namespace UnityEngine
 
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values, new JsonSerializerOptions { WriteIndented = true })); }
 
-		public static void DeleteAll() { store = new Store(); }
-
 		public static bool HasKey(string key) { return Values.Ints.ContainsKey(key) || Values.Floats.ContainsKey(key) || Values.Strings.ContainsKey(key); }
 
 		public static int GetInt(string key) { int v; return Values.Ints.TryGetValue(key, out v) ? v : 0; }
