@@ -72,25 +72,19 @@ public class EnemySpawner : MonoBehaviour {
 
 	// Index of a prefab drawn by weight, or -1 when no prefab has a positive weight.
 	int PickIndex () {
-		int count = Mathf.Min (weights.Length, EnemyPrefabs.Length);
 		float total = 0;
 		int last = -1;
-		for (int i = 0; i < count; i++) {
-			if (weights [i] > 0 && EnemyPrefabs [i] != null) {
+		for (int i = 0; i < weights.Length; i++) {
+			if (weights [i] > 0) {
 				total += weights [i];
 				last = i;
 			}
 		}
-		if (last < 0) {
-			return -1;
-		}
 		float roll = Random.Range (0f, total);
-		for (int i = 0; i < count; i++) {
-			if (weights [i] > 0 && EnemyPrefabs [i] != null) {
-				roll -= weights [i];
-				if (roll < 0) {
-					return i;
-				}
+		for (int i = 0; i <= last; i++) {
+			roll -= weights [i];
+			if (weights [i] > 0 && roll < 0) {
+				return i;
 			}
 		}
 		// Random.Range can return total itself.

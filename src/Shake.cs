@@ -11,21 +11,15 @@ public class Shake : MonoBehaviour {
 	Vector3 originalPos;
 	bool isShaking;
 	float shakeEnd;
-	float magnitude;
+	// explosion, the only type: 0.3 s of offsets up to 0.2 units.
+	const float magnitude = 0.2f;
 
 	/// <summary>
 	/// A shake while one is running extends it instead of starting a second one, so the position
 	/// saved by the first is the one restored.
 	/// </summary>
 	public void StartShake (ShakeType type) {
-		float duration = 0.3f;
-		switch (type) {
-		case ShakeType.explosion:
-			duration = 0.3f;
-			magnitude = 0.2f;
-			break;
-		}
-		shakeEnd = Time.time + duration;
+		shakeEnd = Time.time + 0.3f;
 		if (!isShaking) {
 			isShaking = true;
 			originalPos = transform.position;
