@@ -4,7 +4,8 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
+using Spine.Unity;
+using Spine.Unity.Modules;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -44,7 +45,20 @@ public static class Program
 			switch (words[0])
 			{
 				case "click":
-					Click(words);
+					Click(string.Join(" ", words, 1, words.Length - 1));
+					break;
+				case "type":
+					InputField field = Shown<InputField>(words[1]);
+					if (field != null)
+					{
+						field.text = string.Join(" ", words, 2, words.Length - 2);
+						field.onEndEdit.Invoke(field.text);
+					}
+					break;
+				case "event":
+					SkeletonAnimation skeleton = Shown<SkeletonAnimation>(words[1]);
+					if (skeleton != null)
+						skeleton.RaiseEvent(words[2]);
 					break;
 				case "tap":
 					Engine.Touch(new Vector2(Number(words[1]), Number(words[2])));
@@ -59,14 +73,7 @@ public static class Program
 					break;
 				case "show":
 					foreach (GameObject g in Engine.Objects.Where(o => o.activeInHierarchy))
-					{
-						Text text = g.GetComponent<Text>();
-						Image image = g.GetComponent<Image>();
-						if (text != null)
-							Console.WriteLine(g.name + ": " + text.text.Replace("\n", " / "));
-						else if (image != null && image.sprite != null && image.sprite.name != g.name)
-							Console.WriteLine(g.name + ": [" + image.sprite.name + "]");
-					}
+						Show(g);
 					break;
 				case "prefs":
 					foreach (var pref in PlayerPrefs.All())
@@ -96,34 +103,59 @@ public static class Program
 		return float.Parse(word, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>click &lt;object&gt; &lt;method&gt; [argument]: a UI button calling that public method on a component of the named active object. Object names may hold spaces.</summary>
-	static void Click(string[] words)
+	/// <summary>Prints what the object shows: its text, another object's sprite or its skeleton's skin and pose; and a button, marked while it cannot be pressed.</summary>
+	static void Show(GameObject g)
 	{
-		for (int i = 2; i < words.Length; i++)
+		Text text = g.GetComponent<Text>();
+		Image image = g.GetComponent<Image>();
+		SkeletonAnimation animation = g.GetComponent<SkeletonAnimation>();
+		SkeletonGraphic graphic = g.GetComponent<SkeletonGraphic>();
+		SkeletonGhost ghost = g.GetComponent<SkeletonGhost>();
+		Selectable button = g.GetComponent<Selectable>();
+		string shown = null;
+		if (text != null)
+			shown = ": " + text.text.Replace("\n", " / ");
+		else if (image != null && image.sprite != null && image.sprite.name != g.name)
+			shown = ": [" + image.sprite.name + "]";
+		else if (animation != null)
+			shown = ": skin " + (animation.skeleton.Skin ?? "none") + ", " + (animation.state.GetCurrent(0)?.AnimationName ?? "no animation") + (ghost == null ? "" : ghost.ghostingEnabled ? ", ghosting" : ", not ghosting");
+		else if (graphic != null)
+			shown = ": skin " + (graphic.Skeleton.Skin ?? "none");
+		else if (button != null)
+			shown = "";
+		if (shown != null)
+			Console.WriteLine(g.name + shown + (button != null && !button.interactable ? " (cannot be pressed)" : ""));
+	}
+
+	/// <summary>The active object of that name holding the component, or null once the error is printed.</summary>
+	static T Shown<T>(string name) where T : Component
+	{
+		GameObject[] named = Engine.Objects.Where(o => o.name == name && o.GetComponent<T>() != null).ToArray();
+		GameObject shown = named.FirstOrDefault(o => o.activeInHierarchy);
+		if (shown != null)
+			return shown.GetComponent<T>();
+		Console.WriteLine("error: " + (named.Length == 0 ? "no " + typeof(T).Name + " " + name : name + " is hidden"));
+		return null;
+	}
+
+	/// <summary>click &lt;button&gt;: presses the named button, as a finger on it would, while it is shown and can be pressed. Names may hold spaces.</summary>
+	static void Click(string name)
+	{
+		Button button = Shown<Button>(name);
+		if (button == null)
+			return;
+		if (!button.interactable)
 		{
-			GameObject target = GameObject.Find(string.Join(" ", words, 1, i - 1));
-			if (target == null)
-				continue;
-			string argument = i + 1 < words.Length ? string.Join(" ", words, i + 1, words.Length - i - 1) : null;
-			foreach (Component c in target.GetComponents<Component>())
-			{
-				MethodInfo method = c.GetType().GetMethod(words[i], BindingFlags.Instance | BindingFlags.Public);
-				if (method == null || method.GetParameters().Length != (argument == null ? 0 : 1))
-					continue;
-				object[] args = argument == null ? new object[0] : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-				try
-				{
-					method.Invoke(c, args);
-				}
-				catch (TargetInvocationException e)
-				{
-					Console.WriteLine("error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
-				}
-				return;
-			}
-			Console.WriteLine("error: " + target.name + " has no method " + words[i]);
+			Console.WriteLine("error: " + name + " cannot be pressed");
 			return;
 		}
-		Console.WriteLine("error: no active object " + (words.Length > 1 ? words[1] : "") + "...");
+		try
+		{
+			button.onClick.Invoke();
+		}
+		catch (Exception e)
+		{
+			Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+		}
 	}
 }

@@ -5,6 +5,7 @@ using System.Reflection;
 using Spine.Unity;
 using Spine.Unity.Modules;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class Scene
@@ -73,11 +74,25 @@ public static class Scene
 		gm.KingSpine = king;
 		gm.CharPosOnSelect = Make("CharPosOnSelect", null, true, new Vector3(-4.65f, 0.31f, 0));
 		gm.CharPosOnSelectEnemy = Make("CharPosOnSelectEnemy", null, true, new Vector3(-6.26f, -1, 0));
-		gm.BackButton = Labelled("BackButton", canvas, false);
-		gm.BackButton.AddComponent<Button>();
-		gm.UnlockButton = Labelled("UnlockButton", shop, false);
-		gm.ItemUnlockButton = Labelled("ItemUnlockButton", shop, false);
+		gm.BackButton = Wire(Labelled("BackButton", canvas, false), gm.OnClickBackButton);
+		gm.UnlockButton = Wire(Labelled("UnlockButton", shop, false), ui.OnClickUnlockWeapon);
+		gm.ItemUnlockButton = Wire(Labelled("ItemUnlockButton", shop, false), ui.OnClickUnlockItem);
 		gm.playerName = Label("playerName", mainPanel);
+		MakeButton("PlayButton", mainPanel, gm.OpenShop);
+		MakeButton("BossModeButton", mainPanel, gm.PlayModeBoss);
+		MakeButton("NameButton", mainPanel, gm.EnableInputField);
+		gm.nameInputField = Make("nameInputField", mainPanel, false);
+		gm.nameInputField.AddComponent<InputField>().onEndEdit.AddListener(gm.Rename);
+		MakeButton("ShopCoinsButton", gm.TopPanel, ui.OpenShopCoins);
+		MakeButton("ContinueButton", shop, gm.ContinueSelectEnemyAndMap);
+		MakeButton("RateOnShopButton", shop, gm.OnClickRateOnShop);
+		MakeButton("PlayGameButton", select, gm.PlayGame);
+		MakeButton("PlayAgainButton", gameOver, gm.PlayAgain);
+		MakeButton("MainMenuButton", gameOver, gm.BackToMainMenu);
+		MakeButton("LeaderboardButton", gameOver, gm.ShowLeaderboard);
+		Fill(gm, canvas, "RateGamePopUp");
+		MakeButton("RateNowButton", gm.RateGamePopUp, gm.OnClickRate);
+		MakeButton("RemindMeLaterButton", gm.RateGamePopUp, gm.OnClickRemindMeLater);
 		gm.TutorialTapPopUpInGame = Make("TutorialTapPopUpInGame", menuOnScene, false);
 		gm.StartGameText = Label("StartGameText", gm.TutorialTapPopUpInGame);
 		gm.CountHitTutorial = Make("CountHitTutorial", menuOnScene, false);
@@ -101,6 +116,7 @@ public static class Scene
 		{
 			ui.ButtonSelect[k] = Make(kinds[k] + "Button", shop, true, new Vector3(-1 + k, 4, 0));
 			ui.ButtonSelect[k].AddComponent<Image>();
+			Wire(ui.ButtonSelect[k], new UnityAction[] { ui.SelectButtonWeapons, ui.SelectButtonHead, ui.SelectButtonBody, ui.SelectButtonShoes }[k]);
 			ui.PanelItems[k] = Make(kinds[k] + "Panel", shop, k == 0);
 		}
 		gm.ButtonWeapon = ui.ButtonSelect[0];
@@ -120,20 +136,34 @@ public static class Scene
 			else
 				ShopItem(ui.PanelItems[k], cells[1], counts);
 		}
-		ui.OpenShopButton = Labelled("OpenShopButton", mainPanel, true);
-		ui.OpenShopButton.AddComponent<Button>();
+		ui.OpenShopButton = Wire(Labelled("OpenShopButton", mainPanel, true), ui.OpenShop);
 		ui.SelectedContainer = Make("SelectedContainer", shop, false);
 		ui.SelectContainer = Make("SelectContainer", shop, false);
 		ui.SelectContainer.AddComponent<SelectContainer>();
 		ui.CoinText = Label("CoinText", canvas);
-		ui.SoundOn = Label("SoundOn", mainPanel, "SOUND ON").gameObject;
-		ui.SoundOff = Label("SoundOff", mainPanel, "SOUND OFF").gameObject;
-		ui.LikeFBbutton = Labelled("LikeFBbutton", mainPanel, true);
+		ui.SoundOn = Wire(Label("SoundOn", mainPanel, "SOUND ON").gameObject, ui.OnOffSound);
+		ui.SoundOff = Wire(Label("SoundOff", mainPanel, "SOUND OFF").gameObject, ui.OnOffSound);
+		ui.LikeFBbutton = Wire(Labelled("LikeFBbutton", mainPanel, true), ui.LikeFb);
+		MakeButton("AchievementButton", mainPanel, ui.ShowAchievement);
+		MakeButton("MoreGameButton", mainPanel, ui.MoreGame);
 		ui.TutorialFingerPlay = Labelled("TutorialFingerPlay", mainPanel, true);
 		ui.PopUpUnlock = Labelled("PopUpUnlock", canvas, false);
 		ui.UnlockText = Label("UnlockText", ui.PopUpUnlock);
+		MakeButton("ConfirmUnlockWeaponButton", ui.PopUpUnlock, ui.ConfirmUnlockWeapon);
+		MakeButton("ExitPopUpUnlockButton", ui.PopUpUnlock, ui.ExitPopUpUnlock);
 		ui.PopUpUnlockItems = Labelled("PopUpUnlockItems", canvas, false);
 		ui.ItemUnlockText = Label("ItemUnlockText", ui.PopUpUnlockItems);
+		MakeButton("ConfirmUnlockItemButton", ui.PopUpUnlockItems, ui.ConfirmUnlockItem);
+		MakeButton("ExitPopUpUnlockItemsButton", ui.PopUpUnlockItems, ui.ExitPopUp);
+		Fill(ui, canvas, "PopUpCannotUpgrade", "PopUpNotEnoughItems", "PopUpNotEnoughEnemyKing", "ShopCoinsCanvas");
+		MakeButton("ExitCannotUpgradeButton", ui.PopUpCannotUpgrade, ui.ExitPopUp);
+		MakeButton("NotEnoughItemsCancelButton", ui.PopUpNotEnoughItems, ui.CancelNotEnoughPopup);
+		MakeButton("NotEnoughItemsShopCoinsButton", ui.PopUpNotEnoughItems, ui.OpenShopCoinsFromEnemySelectPanel);
+		MakeButton("NotEnoughItemsUnlockButton", ui.PopUpNotEnoughItems, ui.EnablePopUpUnlockItem);
+		MakeButton("NotEnoughEnemyKingCancelButton", ui.PopUpNotEnoughEnemyKing, ui.CancelNotEnoughPopup);
+		MakeButton("NotEnoughEnemyKingShopCoinsButton", ui.PopUpNotEnoughEnemyKing, ui.OpenShopCoinsFromEnemySelectPanel);
+		foreach (string coins in new[] { "600", "1900", "3200", "6500", "13500", "34000", "70000" })
+			MakeButton("Buy" + coins + "CoinsButton", ui.ShopCoinsCanvas, () => ui.OnClickYesIAP("com.tallalor.kungfustickman.buy" + coins + "coins"));
 		ui.TutorialShop = Make("TutorialShop", shop, false);
 		ui.TutorialShopText = Label("TutorialShopText", ui.TutorialShop);
 		ui.TutorialShopButton = Buttons("TutorialShopButton", 8, ui.TutorialShop);
@@ -149,9 +179,14 @@ public static class Scene
 		ui.TutorialEnemyKingText = Label("TutorialEnemyKingText", ui.TutorialEnemyKing);
 		ui.TutorialEnemyKingSelectButton = Buttons("TutorialEnemyKingSelectButton", 5, ui.TutorialEnemyKing);
 		Fill(ui, select.transform, "KingName", "EnemyForceName", "MapName");
-		ui.ButtonUnlockEnemy = Labelled("ButtonUnlockEnemy", select, false);
-		ui.ButtonUnlockKing = Labelled("ButtonUnlockKing", select, false);
-		ui.ButtonUnlockMap = Labelled("ButtonUnlockMap", select, false);
+		ui.ButtonUnlockEnemy = Wire(Labelled("ButtonUnlockEnemy", select, false), ui.EnablePopupUnlockEnemy);
+		ui.ButtonUnlockKing = Wire(Labelled("ButtonUnlockKing", select, false), ui.EnablePopupUnlockKing);
+		ui.ButtonUnlockMap = Wire(Labelled("ButtonUnlockMap", select, false), ui.EnablePopupUnlockMap);
+		MakeButton("SelectKingButton", select, ui.SelectKing);
+		MakeButton("SelectEnemyButton", select, ui.SelectEnemy);
+		MakeButton("SelectMapButton", select, ui.selectMap);
+		Fill(ui, select.transform, "TutorialFingerEnemyking", "ShadowTutorialMap");
+		Fill(ui, shop.transform, "TutorialFingerShop", "ShadowTutoShop");
 		ui.MapSelect = Make("MapSelect", select);
 		ui.MapSelect.AddComponent<Image>();
 		GameObject kingSelect = Make("KingSelect", null, true, new Vector3(0, 100, 0));
@@ -159,12 +194,16 @@ public static class Scene
 		kingSelect.AddComponent<KingSelectUI>().SkillKing = Make("SkillKing", select).AddComponent<Image>();
 		ui.PopUpUnlockEnemyAndKing = Make("PopUpUnlockEnemyAndKing", canvas, false);
 		ui.UnlockEnemyAndKingText = Label("UnlockEnemyAndKingText", ui.PopUpUnlockEnemyAndKing).gameObject;
+		MakeButton("UnlockEnemyOrKingYesButton", ui.PopUpUnlockEnemyAndKing, ui.onClickYesUnlockEnemyOrKing);
+		MakeButton("UnlockEnemyOrKingCancelButton", ui.PopUpUnlockEnemyAndKing, ui.CancelPopupUnlock);
 		ui.KingPopup = Labelled("KingPopup", ui.PopUpUnlockEnemyAndKing, false);
 		ui.EnemyPopup = Make("EnemyPopup", ui.PopUpUnlockEnemyAndKing, false);
 		ui.EnemyPopup.AddComponent<SkeletonGraphic>();
 		ui.EnemyPopup.AddComponent<EnemyOnPopUp>();
 		ui.PopUpUnlockMap = Make("PopUpUnlockMap", canvas, false);
 		ui.UnlockMapText = Label("UnlockMapText", ui.PopUpUnlockMap);
+		MakeButton("UnlockMapYesButton", ui.PopUpUnlockMap, ui.onClickYesUnlockMap);
+		MakeButton("UnlockMapCancelButton", ui.PopUpUnlockMap, ui.CancelPopupUnlock);
 		ui.MapOnPopUp = Make("MapOnPopUp", ui.PopUpUnlockMap);
 		ui.MapOnPopUp.AddComponent<Image>();
 
@@ -176,10 +215,12 @@ public static class Scene
 		for (int i = 0; i < 14; i++)
 		{
 			GameObject entry = achievements.Achi[i] = Make("Achi" + (i + 1), ui.AchievementPanel);
-			Labelled("Achi" + (i + 1) + "Claim", entry, false);
+			string number = (i + 1).ToString();
+			Wire(Labelled("Achi" + number + "Claim", entry, false), () => achievements.GetAchi1(number));
 			Make("Achi" + (i + 1) + "Icon", entry);
 			Label("Achi" + (i + 1) + "Progress", Make("Achi" + (i + 1) + "Text", entry));
 		}
+		MakeButton("ExitAchievementButton", ui.AchievementPanel, ui.ExitAchiePanel);
 		ui.SoundManager = sound;
 		ui.ClickSound = sound.transform.Find("SwordSound").GetComponent<AudioSource>();
 		Fill(ui, sound.transform, "ErrorSound", "SwitchItemSound", "RewardSound");
@@ -196,8 +237,8 @@ public static class Scene
 		pc.kingControl = kingControl;
 		pc.ManaBar = Make("ManaBar", menuOnScene, true, new Vector3(-7, 4, 0));
 		pc.ManaBar.AddComponent<EnergyBar>();
-		pc.furyButton = Labelled("furyButton", menuOnScene, true);
-		kingControl.furyButton = pc.furyButton.AddComponent<Button>();
+		pc.furyButton = Wire(Labelled("furyButton", menuOnScene, true), pc.UseFuryButton);
+		kingControl.furyButton = pc.furyButton.GetComponent<Button>();
 		pc.chuoikiem = Make("chuoikiem", menuOnScene, true, new Vector3(-7, 3, 0));
 		pc.FuryShiny = Labelled("FuryShiny", menuOnScene, false);
 		pc.TutorialFury = Labelled("TutorialFury", menuOnScene, false);
@@ -216,6 +257,7 @@ public static class Scene
 		Make("InitSignal").AddComponent<InitSignal>();
 		StartAdmob admob = Make("StartAdmob").AddComponent<StartAdmob>();
 		Fill(admob, gameOver.transform);
+		Wire(admob.GameOverButton, gm.DoubleCoinGameOver);
 		Make("GameoverManager").AddComponent<GameoverManager>();
 	}
 
@@ -235,6 +277,18 @@ public static class Scene
 		GameObject g = Make(name, parent, active);
 		g.AddComponent<Text>().text = name;
 		return g;
+	}
+
+	/// <summary>Makes the object a button whose press makes the call, as a scene file wires it.</summary>
+	static GameObject Wire(GameObject g, UnityAction call)
+	{
+		g.AddComponent<Button>().onClick.AddListener(call);
+		return g;
+	}
+
+	static GameObject MakeButton(string name, Object parent, UnityAction call)
+	{
+		return Wire(Make(name, parent), call);
 	}
 
 	static GameObject[] Buttons(string name, int count, Object parent)
@@ -298,13 +352,13 @@ public static class Scene
 		string kind = panel.name.Replace("Panel", "");
 		item.AddComponent<Image>().sprite = Resources.Load<Sprite>(kind + "Icon/" + name);
 		if (kind == "Weapon")
-			item.AddComponent<ChooseWeapon>();
+			Wire(item, item.AddComponent<ChooseWeapon>().OnClickWeapon);
 		else if (kind == "Head")
-			item.AddComponent<ChooseHead>();
+			Wire(item, item.AddComponent<ChooseHead>().OnClickHead);
 		else if (kind == "Body")
-			item.AddComponent<ChooseBody>();
+			Wire(item, item.AddComponent<ChooseBody>().OnClickBody);
 		else
-			item.AddComponent<ChooseShoes>();
+			Wire(item, item.AddComponent<ChooseShoes>().OnClickShoes);
 		Label(name + " Price", item).gameObject.AddComponent<CheckItemsBoughtCoin>();
 	}
 }

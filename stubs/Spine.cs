@@ -27,12 +27,16 @@ namespace Spine
 		// Game time (UnityEngine.Time.time) at which the entry starts playing.
 		public float StartTime { get; }
 
-		// A non-looping entry completes NominalDuration seconds after it starts; a looping one never does.
+		// Set when another entry replaces this one before it completes.
+		internal bool Replaced { get; set; }
+
+		// A non-looping entry completes NominalDuration seconds after it starts; a looping one, or one
+		// replaced before then, never does.
 		public bool IsComplete
 		{
 			get
 			{
-				return !Loop && UnityEngine.Time.time >= StartTime + NominalDuration;
+				return !Loop && !Replaced && UnityEngine.Time.time >= StartTime + NominalDuration;
 			}
 		}
 	}
@@ -46,6 +50,9 @@ namespace Spine
 		// Replaces the track's entry with one starting now.
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
+			TrackEntry current = GetCurrent(trackIndex);
+			if (current != null && !current.IsComplete)
+				current.Replaced = true;
 			TrackEntry entry = new TrackEntry(animationName, loop, UnityEngine.Time.time);
 			tracks[trackIndex] = entry;
 			return entry;

@@ -429,5 +429,45 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
+		public Events.UnityEvent onClick { get; } = new Events.UnityEvent();
+	}
+
+	public class InputField : Selectable
+	{
+		public string text = "";
+		public Events.UnityEvent<string> onEndEdit { get; } = new Events.UnityEvent<string>();
+	}
+}
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	/// <summary>The calls a scene file adds to a button; Invoke makes them in order.</summary>
+	public class UnityEvent
+	{
+		readonly List<UnityAction> calls = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) { calls.Add(call); }
+
+		public void Invoke()
+		{
+			foreach (UnityAction call in calls.ToArray())
+				call();
+		}
+	}
+
+	public class UnityEvent<T0>
+	{
+		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> call in calls.ToArray())
+				call(arg0);
+		}
 	}
 }

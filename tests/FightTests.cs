@@ -41,7 +41,7 @@ public class FightTests : PlayTest
 		Assert.True(Hero.FuryShiny.activeSelf);
 		Assert.True(Hero.TutorialFury.activeSelf);
 		Assert.Equal(0, Time.timeScale);
-		Run("click Player UseFuryButton");
+		Run("click furyButton");
 		Assert.False(Hero.TutorialFury.activeSelf);
 		Assert.False(FuryReady);
 		Assert.Equal("Fury", Anim(Gm.king));
@@ -99,7 +99,12 @@ public class FightTests : PlayTest
 				Assert.Equal("Dead_2", Anim(e));
 			Tap(e);
 			Assert.Equal(1, PlayerPrefs.GetFloat(keys[kind]));
-			Run("wait 2.1");
+			// Killed while a hit plays: the hit never completes, so it does not get up again.
+			Vector3 fallen = e.transform.position;
+			Run("wait 1");
+			Assert.Equal(fallen, e.transform.position);
+			Assert.NotEqual("Walk", Anim(e));
+			Run("wait 1.1");
 			Assert.True(e == null);
 		}
 	}
@@ -113,10 +118,12 @@ public class FightTests : PlayTest
 		Tap(boss);
 		Assert.Equal(1, Hero.ManaBar.GetComponent<EnergyBar>().ValueF);
 		Assert.False(FuryReady);
+		Refused("click furyButton");
+		Assert.False(Hero.isFury);
 		Tap(boss);
 		Assert.True(FuryReady);
 		Assert.True(Gm.king.transform.Find("Shield").gameObject.activeSelf);
-		Run("click Player UseFuryButton");
+		Run("click furyButton");
 		Assert.Equal(0, Hero.currentMana);
 		Hero.Score = 0;
 		Tap(boss);
@@ -142,7 +149,7 @@ public class FightTests : PlayTest
 		Assert.True(Hero.TutorialFury.activeSelf);
 		Tap(other);
 		Assert.Equal(50, other.Hp);
-		Run("click Player UseFuryButton", "wait 1");
+		Run("click furyButton", "wait 1");
 		Assert.True(Gm.isGameOver);
 		Tap(other);
 		Assert.Equal(50, other.Hp);

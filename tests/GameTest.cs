@@ -21,23 +21,42 @@ public abstract class GameTest : IDisposable
 	/// <summary>Runs host commands, one a line, and returns what they printed; an error the host prints or a script throws fails the test.</summary>
 	protected static string Run(params string[] commands)
 	{
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
+		string printed = "";
 		foreach (string command in commands)
 		{
-			Console.SetOut(printed);
-			try
-			{
-				Program.Command(command);
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			Assert.DoesNotContain("error:", printed.ToString());
+			printed += Printed(command);
+			Assert.DoesNotContain("error:", printed);
 			Assert.Empty(Engine.Errors);
 		}
+		return printed;
+	}
+
+	/// <summary>Runs a host command that must be refused with an error, as a press of a hidden or locked button is.</summary>
+	protected static void Refused(string command)
+	{
+		Assert.Contains("error:", Printed(command));
+	}
+
+	static string Printed(string command)
+	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			Program.Command(command);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
 		return printed.ToString();
+	}
+
+	/// <summary>From the main menu through the shop and the select screen into a match.</summary>
+	protected static void Play()
+	{
+		Run("click PlayButton", "click ContinueButton", "click PlayGameButton");
 	}
 
 	protected static T Find<T>(string name) where T : Component

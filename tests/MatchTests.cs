@@ -14,7 +14,7 @@ public abstract class PlayTest : GameTest
 	/// <summary>PlayGame past the in-game tutorial, with the save-king tutorial at the given step.</summary>
 	protected static void Begin(int saveKing = 2)
 	{
-		Run("click GameManager PlayGame");
+		Play();
 		PlayerPrefs.SetInt("TutorialTapToAttack", 1);
 		PlayerPrefs.SetInt("TutorialTapToFinish", 1);
 		PlayerPrefs.SetInt("TutorialSaveKingAppear", saveKing);
@@ -61,7 +61,7 @@ public class MatchTests : PlayTest
 	[Fact]
 	public void TutorialLeadsToTheFirstWave()
 	{
-		Run("click GameManager PlayGame");
+		Play();
 		Assert.Equal("TAP TO BEAT ENEMY", Label("StartGameText"));
 		Assert.True(Gm.EnemyTutorial1.activeSelf);
 		Run("tap 3 -1.5", "wait 1.1");
@@ -135,15 +135,19 @@ public class MatchTests : PlayTest
 	[Fact]
 	public void ResultsPanelPlaysAgainOrLeaves()
 	{
-		Run("click GameManager PlayGame", "click GameManager GameOver", "click GameManager PlayAgain");
+		Play();
+		Gm.GameOver();
+		Run("click PlayAgainButton");
 		Assert.False(Gm.GameOverPanel.activeSelf);
 		Assert.Equal("TAP TO BEAT ENEMY", Label("StartGameText"));
 		Assert.Equal(2, PlayerPrefs.GetInt("PlayedTime"));
-		Run("click GameManager GameOver", "key F1");
+		Gm.GameOver();
+		Run("key F1");
 		Assert.False(Gm.GameOverPanel.activeSelf);
 		Assert.True(Gm.EnemyTutorial1.activeSelf);
 		Assert.Equal(3, PlayerPrefs.GetInt("PlayedTime"));
-		Run("click GameManager GameOver", "key Escape");
+		Gm.GameOver();
+		Run("key Escape");
 		Assert.False(Gm.GameOverPanel.activeSelf);
 		Assert.False(Gm.MenuOnScene.activeSelf);
 		Assert.True(Gm.MainMenu.activeSelf);
@@ -153,7 +157,7 @@ public class MatchTests : PlayTest
 	[Fact]
 	public void TutorialRules()
 	{
-		Run("click GameManager PlayGame");
+		Play();
 		GameObject first = Gm.EnemyTutorial1;
 		Run("tap 3 -1.5");
 		Assert.False(first.transform.Find("Finger").gameObject.activeSelf);

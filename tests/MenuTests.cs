@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	const string Pack600 = "com.tallalor.kungfustickman.buy600coins";
-
 	static string Label(string name)
 	{
 		return Find<Text>(name).text;
@@ -20,10 +18,10 @@ public class MenuTests : GameTest
 	public void AchievementsShowProgress()
 	{
 		PlayerPrefs.SetFloat("AllBattle", 7);
-		Run("click UIManager ShowAchievement");
+		Run("click AchievementButton");
 		Assert.Equal("7/100", Label("Achi13Progress"));
 		Assert.Equal("7/500", Label("Achi14Progress"));
-		Run("click UIManager ExitAchiePanel");
+		Run("click ExitAchievementButton");
 		Assert.False(Shown("AchievementPanel"));
 	}
 
@@ -31,32 +29,34 @@ public class MenuTests : GameTest
 	public void AchievementIsHeldAtTargetThenClaimed()
 	{
 		PlayerPrefs.SetFloat("AllSoldierKilled", 1200);
-		Run("click UIManager ShowAchievement");
+		Run("click AchievementButton");
 		Assert.Equal("1000/1000", Label("Achi1Progress"));
 		Assert.True(Shown("Achi1Claim"));
 		Assert.Equal("1200/10000", Label("Achi2Progress"));
 		Assert.False(Shown("Achi2Claim"));
-		Run("click AchievementPanel GetAchi1 1");
+		Refused("click Achi2Claim");
+		Run("click Achi1Claim");
 		Assert.Equal("50", Label("CoinText"));
 		Assert.False(Shown("Achi1Claim"));
-		Run("click UIManager ExitAchiePanel", "click UIManager ShowAchievement");
+		Run("click ExitAchievementButton", "click AchievementButton");
 		Assert.Equal("COMPLETED", Label("Achi1Progress"));
 		Assert.False(Shown("Achi1Claim"));
-		// coinAchi matches "1" to "14" as text: "01" pays nothing.
-		Run("click AchievementPanel GetAchi1 01");
+		Refused("click Achi1Claim");
 		Assert.Equal("50", Label("CoinText"));
 	}
 
 	[Fact]
 	public void CoinShopSellsNothingUnpaid()
 	{
-		Run("click GameManager OpenShop", "click GameManager ContinueSelectEnemyAndMap", "click UIManager selectMap", "click UIManager EnablePopupUnlockMap", "click UIManager CancelPopupUnlock");
+		Run("click PlayButton", "click ContinueButton", "click SelectMapButton", "click ButtonUnlockMap");
+		Refused("click BackButton");
+		Run("click UnlockMapCancelButton");
 		Assert.False(Shown("PopUpUnlockMap"));
 		Assert.True(Find<Button>("BackButton").interactable);
-		Run("click UIManager EnablePopupUnlockMap", "click UIManager onClickYesUnlockMap", "click UIManager OpenShopCoinsFromEnemySelectPanel");
+		Run("click ButtonUnlockMap", "click UnlockMapYesButton", "click NotEnoughEnemyKingShopCoinsButton");
 		Assert.False(Shown("PopUpNotEnoughEnemyKing"));
 		Assert.True(Shown("ShopCoinsCanvas"));
-		Run("click UIManager OnClickYesIAP " + Pack600);
+		Run("click Buy600CoinsButton");
 		Assert.Equal("0", Label("CoinText"));
 		Assert.Equal(0, PlayerPrefs.GetFloat("Coins"));
 	}
@@ -65,32 +65,33 @@ public class MenuTests : GameTest
 	public void PaidPackCreditsItsCoinsPlusTheSale()
 	{
 		UM_InAppPurchaseManager.Client.PaidForTest = true;
-		Run("click UIManager OnClickYesIAP " + Pack600);
+		Run("click PlayButton", "click ShopCoinsButton", "click Buy600CoinsButton");
 		Assert.Equal("600", Label("CoinText"));
 		Find<UIManager>("UIManager").SaleOff = 1;
-		Run("click UIManager OnClickYesIAP com.tallalor.kungfustickman.buy1900coins");
+		Run("click Buy1900CoinsButton");
 		Assert.Equal("3450", Label("CoinText"));
 	}
 
 	[Fact]
 	public void LikePagePaysOnce()
 	{
-		string printed = Run("click UIManager LikeFb");
+		string printed = Run("click LikeFBbutton");
 		Assert.Contains("Open URL: https://www.facebook.com/", printed);
 		Assert.Equal("200", Label("CoinText"));
 		Assert.False(Shown("LikeFBbutton"));
-		Run("click UIManager LikeFb");
+		Refused("click LikeFBbutton");
+		Refused("click UIManager AddCoins 5000");
 		Assert.Equal(200, PlayerPrefs.GetFloat("Coins"));
 	}
 
 	[Fact]
 	public void SoundTogglesOffAndOn()
 	{
-		Run("click UIManager OnOffSound");
+		Run("click SoundOn");
 		Assert.True(Shown("SoundOff"));
 		Assert.False(Shown("SoundOn"));
 		Assert.Equal(0, AudioListener.volume);
-		Run("click UIManager OnOffSound");
+		Run("click SoundOff");
 		Assert.True(Shown("SoundOn"));
 		Assert.False(Shown("SoundOff"));
 		Assert.Equal(1, AudioListener.volume);
@@ -99,9 +100,9 @@ public class MenuTests : GameTest
 	[Fact]
 	public void RenameShowsTheNewName()
 	{
-		Run("click GameManager EnableInputField");
+		Run("click NameButton");
 		Assert.True(Shown("nameInputField"));
-		Run("click GameManager Rename Lu Bu");
+		Run("type nameInputField Lu Bu");
 		Assert.Equal("Lu Bu", Label("playerName"));
 		Assert.Equal("Lu Bu", PlayerPrefs.GetString("PlayerName"));
 	}
@@ -109,13 +110,13 @@ public class MenuTests : GameTest
 	[Fact]
 	public void MoreGamesOpensTheStorePage()
 	{
-		Assert.Contains("Open URL: https://play.google.com/store/apps/dev", Run("click UIManager MoreGame"));
+		Assert.Contains("Open URL: https://play.google.com/store/apps/dev", Run("click MoreGameButton"));
 	}
 
 	[Fact]
 	public void BossModeIsChosen()
 	{
-		Run("click GameManager PlayModeBoss");
+		Run("click BossModeButton");
 		Assert.True(GameManager.current.isBossMode);
 	}
 
@@ -124,7 +125,7 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetFloat("Coins", 300);
 		PlayerPrefs.SetInt("TutorialSaveKingAppear", 1);
-		Run("click UIManager OnOffSound", "quit");
+		Run("click SoundOn", "quit");
 		Program.Start();
 		Assert.Equal("300", Label("CoinText"));
 		Assert.True(Shown("SoundOff"));

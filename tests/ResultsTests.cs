@@ -6,13 +6,16 @@ public class ResultsTests : PlayTest
 	/// <summary>A new match ended with these counts.</summary>
 	static void Over(float score, float kills = 0, float combos = 0, float taps = 0, float seconds = 0)
 	{
-		Run("click GameManager PlayAgain");
+		if (Gm.GameOverPanel.activeSelf)
+			Run("click PlayAgainButton");
+		else
+			Play();
 		PlayerPrefs.SetFloat("KilledThisMatch", kills);
 		PlayerPrefs.SetFloat("FinishCombo", combos);
 		PlayerPrefs.SetFloat("TotalTap", taps);
 		PlayerPrefs.SetFloat("TotalTimePlay", seconds);
 		Hero.Score = score;
-		Run("click GameManager GameOver");
+		Gm.GameOver();
 	}
 
 	[Fact]
@@ -45,12 +48,13 @@ public class ResultsTests : PlayTest
 	[Fact]
 	public void DoubleCoinsCreditTheRewardAgain()
 	{
-		Run("click GameManager PlayGame");
 		Over(30000);
 		Run("wait 3.1");
 		Assert.False(StartAdmob.current.GameOverButton.activeSelf);
 		Assert.Equal("3", Label("CoinText"));
-		Run("click GameManager DoubleCoinGameOver");
+		Refused("click GameOverButton");
+		Assert.Equal("3", Label("CoinText"));
+		Gm.DoubleCoinGameOver();
 		Assert.Equal("6", Label("TotalCoinReceived"));
 		Assert.Equal("6", Label("CoinText"));
 	}
@@ -59,28 +63,26 @@ public class ResultsTests : PlayTest
 	public void RateButtons()
 	{
 		PlayerPrefs.SetInt("PlayedTime", 9);
-		Run("click GameManager PlayGame", "click GameManager GameOver");
+		Over(0);
 		Assert.True(Gm.RateGamePopUp.activeSelf);
-		Run("click GameManager OnClickRemindMeLater");
+		Run("click RemindMeLaterButton");
 		Assert.False(Gm.RateGamePopUp.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("Rate"));
-		Assert.Contains("Open URL: https://play.google.com/", Run("click GameManager OnClickRateOnShop"));
+		Assert.Contains("Open URL: https://play.google.com/", Run("click MainMenuButton", "click PlayButton", "click RateOnShopButton"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Rate"));
 	}
 
 	[Fact]
 	public void LeaderboardShowsTheBestScore()
 	{
-		Run("click GameManager PlayGame");
 		Over(500);
 		Over(300);
-		Assert.Contains("1. this player 500", Run("click GameManager ShowLeaderboard"));
+		Assert.Contains("1. this player 500", Run("click LeaderboardButton"));
 	}
 
 	[Fact]
 	public void CoinBands()
 	{
-		Run("click GameManager PlayGame");
 		float[][] rows =
 		{
 			// score, kills, finish combos, taps, seconds: coins for score, combos, tap speed
@@ -110,7 +112,6 @@ public class ResultsTests : PlayTest
 	[Fact]
 	public void BestScoreAndLifetimeTotals()
 	{
-		Run("click GameManager PlayGame");
 		Over(5000, 3, 1, 20, 20);
 		Run("wait 3.1");
 		Assert.Equal("BEST SCORE: 5000", Label("BestScore"));
@@ -132,11 +133,11 @@ public class ResultsTests : PlayTest
 	public void RatePopupOnTheTenthMatchWhileUnrated()
 	{
 		PlayerPrefs.SetInt("PlayedTime", 8);
-		Run("click GameManager PlayGame", "click GameManager GameOver");
+		Over(0);
 		Assert.False(Gm.RateGamePopUp.activeSelf);
 		Over(0);
 		Assert.True(Gm.RateGamePopUp.activeSelf);
-		Run("click GameManager OnClickRate");
+		Run("click RateNowButton");
 		Assert.False(Gm.RateGamePopUp.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Rate"));
 		Over(0);

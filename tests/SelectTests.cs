@@ -7,7 +7,7 @@ public class SelectTests : GameTest
 {
 	public SelectTests()
 	{
-		Run("click GameManager OpenShop", "click GameManager ContinueSelectEnemyAndMap");
+		Run("click PlayButton", "click ContinueButton");
 	}
 
 	static string Label(string name)
@@ -25,45 +25,42 @@ public class SelectTests : GameTest
 		return Find<SkeletonGraphic>(name).Skeleton.Skin;
 	}
 
-	static void Press(string method, int times)
+	static void Press(string button, int times)
 	{
 		for (int i = 0; i < times; i++)
-			Run("click UIManager " + method);
+			Run("click " + button);
 	}
 
 	[Fact]
 	public void EnemyForceCanBeUnlocked()
 	{
 		PlayerPrefs.SetFloat("Coins", 600);
-		Run("click UIManager SelectEnemy");
+		Run("click SelectEnemyButton");
 		Assert.Equal("Wei", Label("EnemyForceName"));
 		Assert.Equal("Enemy_Costume_Wei", Skin("SelectedEnemy"));
-		Run("click UIManager EnablePopupUnlockEnemy");
+		Run("click ButtonUnlockEnemy");
 		Assert.Equal("Do you want to unlock Wei Force Enemy for 500 Gold ?", Label("UnlockEnemyAndKingText"));
 		Assert.Equal("Enemy_Costume_Wei", Skin("EnemyPopup"));
 		Assert.False(Shown("KingPopup"));
-		Run("click SelectedEnemy PosEnemySelectPopup");
-		Assert.Equal(new Vector3(0, -1, 0), GameObject.Find("SelectedEnemy").transform.position);
-		Run("click UIManager onClickYesUnlockEnemyOrKing", "click SelectedEnemy PosEnemySelectDefault");
+		Run("click UnlockEnemyOrKingYesButton");
 		Assert.Equal("100", Label("CoinText"));
 		Assert.Equal("Wei", PlayerPrefs.GetString("EnemySkin"));
 		Assert.False(Shown("ButtonUnlockEnemy"));
 		Assert.False(Shown("PopUpUnlockEnemyAndKing"));
-		Assert.Equal(new Vector3(6.26f, -1, 0), GameObject.Find("SelectedEnemy").transform.position);
 	}
 
 	[Fact]
 	public void KingCanBeUnlockedAndLeadsTheBattle()
 	{
 		PlayerPrefs.SetFloat("Coins", 1000);
-		Run("click UIManager SelectKing");
+		Run("click SelectKingButton");
 		Assert.Equal("Cao Cao", Label("KingName"));
 		Assert.Equal("King_Cao Cao", Skin("KingSelect"));
 		Assert.Equal("Skill_Cao Cao", Find<Image>("SkillKing").sprite.name);
-		Run("click UIManager EnablePopupUnlockKing");
+		Run("click ButtonUnlockKing");
 		Assert.Equal("Do you want to unlock Cao Cao for 1000 Gold ?", Label("UnlockEnemyAndKingText"));
 		Assert.True(Shown("KingPopup"));
-		Run("click UIManager onClickYesUnlockEnemyOrKing");
+		Run("click UnlockEnemyOrKingYesButton");
 		Assert.Equal("0", Label("CoinText"));
 		Assert.Equal("Cao Cao", PlayerPrefs.GetString("KingSkin"));
 		Assert.False(Shown("ButtonUnlockKing"));
@@ -74,14 +71,14 @@ public class SelectTests : GameTest
 	public void BattleMapCanBeUnlocked()
 	{
 		PlayerPrefs.SetFloat("Coins", 500);
-		Run("click UIManager selectMap");
+		Run("click SelectMapButton");
 		Assert.Equal("Yellow Turban Rebellion", Label("MapName"));
 		Assert.Equal("MAP2", Find<Image>("MapSelect").sprite.name);
 		Assert.True(Shown("ButtonUnlockMap"));
-		Run("click UIManager EnablePopupUnlockMap");
+		Run("click ButtonUnlockMap");
 		Assert.Equal("Do you want to unlock Yellow Turban Rebellion for 500 Gold ?", Label("UnlockMapText"));
 		Assert.Equal("MAP2", Find<Image>("MapOnPopUp").sprite.name);
-		Run("click UIManager onClickYesUnlockMap");
+		Run("click UnlockMapYesButton");
 		Assert.Equal("0", Label("CoinText"));
 		Assert.Equal(2, PlayerPrefs.GetInt("CountIndexMap"));
 		Assert.False(Shown("ButtonUnlockMap"));
@@ -95,11 +92,12 @@ public class SelectTests : GameTest
 		Assert.False(Shown("ShopPanel"));
 		Assert.Equal("FOR NOW, YOU CAN SELECT KING HERE.\n EACH KING HAS HIS OWN UNIQUE ABILITY", Label("TutorialEnemyKingText"));
 		Assert.True(Shown("TutorialEnemyKingSelectButton0"));
-		Run("click GameManager OnClickBackButton");
+		Run("click BackButton");
 		Assert.True(Shown("ShopPanel"));
 		Assert.False(Shown("MapEnemyPanel"));
 		Assert.False(Shown("SelectedEnemy"));
-		Run("click GameManager OnClickBackButton");
+		Assert.False(Shown("ShadowTutorialMap"));
+		Run("click BackButton");
 		Assert.True(Shown("MainPanel"));
 		Assert.False(Shown("ShopPanel"));
 		Assert.False(Shown("BackButton"));
@@ -108,7 +106,7 @@ public class SelectTests : GameTest
 	[Fact]
 	public void LockedChoicesArePreviewedNotSaved()
 	{
-		Run("click UIManager SelectEnemy", "click UIManager SelectKing", "click UIManager selectMap");
+		Run("click SelectEnemyButton", "click SelectKingButton", "click SelectMapButton");
 		Assert.Equal("Enemy_Costume_Wei", Skin("SelectedEnemy"));
 		Assert.Equal("King_Cao Cao", Skin("KingSelect"));
 		Assert.Equal("MAP2", Find<Image>("MapSelect").sprite.name);
@@ -117,11 +115,11 @@ public class SelectTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("CountIndexMap"));
 		Assert.Equal("King_Han Dynasty", Find<SkeletonAnimation>("King").skeleton.Skin);
 		PlayerPrefs.SetFloat("Coins", 499);
-		Run("click UIManager EnablePopupUnlockEnemy", "click UIManager onClickYesUnlockEnemyOrKing");
+		Run("click ButtonUnlockEnemy", "click UnlockEnemyOrKingYesButton");
 		Assert.True(Shown("PopUpNotEnoughEnemyKing"));
 		Assert.False(Shown("PopUpUnlockEnemyAndKing"));
-		Run("click UIManager CancelNotEnoughPopup", "click UIManager EnablePopupUnlockKing", "click UIManager onClickYesUnlockEnemyOrKing",
-			"click UIManager CancelNotEnoughPopup", "click UIManager EnablePopupUnlockMap", "click UIManager onClickYesUnlockMap");
+		Run("click NotEnoughEnemyKingCancelButton", "click ButtonUnlockKing", "click UnlockEnemyOrKingYesButton",
+			"click NotEnoughEnemyKingCancelButton", "click ButtonUnlockMap", "click UnlockMapYesButton");
 		Assert.True(Shown("PopUpNotEnoughEnemyKing"));
 		Assert.False(Shown("PopUpUnlockMap"));
 		Assert.Equal(499, PlayerPrefs.GetFloat("Coins"));
@@ -134,21 +132,21 @@ public class SelectTests : GameTest
 		PlayerPrefs.SetInt("Cao Cao", 1);
 		PlayerPrefs.SetInt("Wei", 1);
 		PlayerPrefs.SetInt("MAP2", 1);
-		Run("click UIManager SelectKing", "click UIManager SelectEnemy", "click UIManager selectMap");
+		Run("click SelectKingButton", "click SelectEnemyButton", "click SelectMapButton");
 		Assert.Equal("King_Cao Cao", Find<SkeletonAnimation>("King").skeleton.Skin);
 		Assert.Equal("Wei", PlayerPrefs.GetString("EnemySkin"));
 		Assert.Equal(2, PlayerPrefs.GetInt("CountIndexMap"));
-		Press("SelectKing", 3);
+		Press("SelectKingButton", 3);
 		Assert.Equal("Han Dynasty", PlayerPrefs.GetString("KingSkin"));
 		Assert.Equal("King_Han Dynasty", Find<SkeletonAnimation>("King").skeleton.Skin);
 		Assert.False(Shown("ButtonUnlockKing"));
 		Assert.Equal("FOR NOW, YOU CAN SELECT ENEMY HERE", Label("TutorialEnemyKingText"));
-		Press("SelectEnemy", 3);
+		Press("SelectEnemyButton", 3);
 		Assert.Equal("Yellow Scarves", Label("EnemyForceName"));
 		Assert.Equal("Yellow Scarves", PlayerPrefs.GetString("EnemySkin"));
 		Assert.False(Shown("ButtonUnlockEnemy"));
 		Assert.Equal("FOR NOW, YOU CAN SELECT BATTLE HERE", Label("TutorialEnemyKingText"));
-		Press("selectMap", 4);
+		Press("SelectMapButton", 4);
 		Assert.Equal("Fan Castle", Label("MapName"));
 		Assert.Equal("MAP1", Find<Image>("MapSelect").sprite.name);
 		Assert.Equal(1, PlayerPrefs.GetInt("CountIndexMap"));
@@ -160,11 +158,11 @@ public class SelectTests : GameTest
 	public void ChosenEnemyForceStaysAfterGoingBackToTheShop()
 	{
 		PlayerPrefs.SetInt("Wu", 1);
-		Press("SelectEnemy", 2);
-		Run("click GameManager OnClickBackButton", "click GameManager ContinueSelectEnemyAndMap");
+		Press("SelectEnemyButton", 2);
+		Run("click BackButton", "click ContinueButton");
 		Assert.Equal("Wu", Label("EnemyForceName"));
 		Assert.Equal("Wu", PlayerPrefs.GetString("EnemySkin"));
-		Run("click UIManager SelectEnemy");
+		Run("click SelectEnemyButton");
 		Assert.Equal("Shu", Label("EnemyForceName"));
 	}
 }

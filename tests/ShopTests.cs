@@ -23,21 +23,21 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ShopPreviewsItemsAndWalksTheTutorial()
 	{
-		Run("click GameManager OpenShop");
+		Run("click PlayButton");
 		Assert.False(Shown("MainPanel"));
 		Assert.Equal("TAP HERE TO VIEW WEAPON SHOP", Label("TutorialShopText"));
-		Run("click UIManager SelectButtonWeapons", "click Dagger Level 2 OnClickWeapon");
+		Run("click WeaponButton", "click Dagger Level 2");
 		Assert.Equal("Dagger_R_2", Worn("Twin_R"));
 		Assert.Equal("100", Label("Dagger Level 2 Price"));
 		Assert.Equal("Locked", Label("status"));
 		Assert.True(Shown("UnlockButton"));
 		Assert.Equal("TAP HERE TO VIEW HEAD SHOP", Label("TutorialShopText"));
-		Run("click UIManager SelectButtonHead", "click Head2 OnClickHead");
+		Run("click HeadButton", "click Head2");
 		Assert.Equal("Hat_Gan Ning", Worn("Hat"));
 		Assert.True(Shown("ItemUnlockButton"));
-		Run("click Head1 OnClickHead", "click UIManager SelectButtonBody", "click Body1 OnClickBody", "click UIManager SelectButtonShoes");
+		Run("click Head1", "click BodyButton", "click Body1", "click ShoesButton");
 		Assert.Equal("YOU CAN BUY SHOES HERE WHEN ENOUGH GOLD", Label("TutorialShopText"));
-		Run("click Shoes1 OnClickShoes");
+		Run("click Shoes1");
 		Assert.Equal("Cloth Shoes", Label("NameItem"));
 		Assert.Equal("Unlocked", Label("status"));
 		Assert.False(Shown("ItemUnlockButton"));
@@ -49,9 +49,9 @@ public class ShopTests : GameTest
 	public void BuyingAWeaponMakesItCurrent()
 	{
 		PlayerPrefs.SetFloat("Coins", 100);
-		Run("click GameManager OpenShop", "click UIManager SelectButtonWeapons", "click Tonfa Level 1 OnClickWeapon", "click UIManager OnClickUnlockWeapon");
+		Run("click PlayButton", "click WeaponButton", "click Tonfa Level 1", "click UnlockButton");
 		Assert.Equal("Do you want to unlock Tonfa Level 1 for 80 Gold?", Label("UnlockText"));
-		Run("click UIManager ConfirmUnlockWeapon", "wait 0.02");
+		Run("click ConfirmUnlockWeaponButton", "wait 0.02");
 		Assert.Equal("20", Label("CoinText"));
 		Assert.Equal("Tonfa Level 1", PlayerPrefs.GetString("CurrentWeapon"));
 		Assert.False(Shown("PopUpUnlock"));
@@ -63,16 +63,18 @@ public class ShopTests : GameTest
 	[Fact]
 	public void WeaponLevelNeedsTheLevelBelow()
 	{
-		Run("click GameManager OpenShop", "click UIManager SelectButtonWeapons", "click Tonfa Level 2 OnClickWeapon", "click UIManager OnClickUnlockWeapon");
+		Run("click PlayButton", "click WeaponButton", "click Tonfa Level 2", "click UnlockButton");
 		Assert.True(Shown("PopUpCannotUpgrade"));
 		Assert.False(Shown("PopUpUnlock"));
 		Assert.False(Find<Button>("BackButton").interactable);
-		Run("click UIManager ExitPopUp");
+		Refused("click BackButton");
+		Assert.True(Shown("ShopPanel"));
+		Run("click ExitCannotUpgradeButton");
 		Assert.False(Shown("PopUpCannotUpgrade"));
 		Assert.True(Find<Button>("BackButton").interactable);
-		Run("click Dagger Level 2 OnClickWeapon", "click UIManager OnClickUnlockWeapon");
+		Run("click Dagger Level 2", "click UnlockButton");
 		Assert.Equal("Do you want to unlock Dagger Level 2 for 100 Gold?", Label("UnlockText"));
-		Run("click UIManager ExitPopUpUnlock", "click Tonfa Level 1 OnClickWeapon", "click UIManager OnClickUnlockWeapon");
+		Run("click ExitPopUpUnlockButton", "click Tonfa Level 1", "click UnlockButton");
 		Assert.False(Shown("PopUpCannotUpgrade"));
 		Assert.Equal("Do you want to unlock Tonfa Level 1 for 80 Gold?", Label("UnlockText"));
 	}
@@ -81,13 +83,13 @@ public class ShopTests : GameTest
 	public void TooFewCoinsBuyNothing()
 	{
 		PlayerPrefs.SetFloat("Coins", 79);
-		Run("click GameManager OpenShop", "click UIManager SelectButtonWeapons", "click Tonfa Level 1 OnClickWeapon", "click UIManager OnClickUnlockWeapon", "click UIManager ConfirmUnlockWeapon");
+		Run("click PlayButton", "click WeaponButton", "click Tonfa Level 1", "click UnlockButton", "click ConfirmUnlockWeaponButton");
 		Assert.True(Shown("PopUpNotEnoughItems"));
 		Assert.False(Shown("PopUpUnlock"));
-		Run("click UIManager CancelNotEnoughPopup");
+		Run("click NotEnoughItemsCancelButton");
 		Assert.False(Shown("PopUpNotEnoughItems"));
 		Assert.True(Find<Button>("BackButton").interactable);
-		Run("click UIManager SelectButtonBody", "click Body3 OnClickBody", "click UIManager OnClickUnlockItem", "click UIManager ConfirmUnlockItem", "wait 0.02");
+		Run("click BodyButton", "click Body3", "click ItemUnlockButton", "click ConfirmUnlockItemButton", "wait 0.02");
 		Assert.True(Shown("PopUpNotEnoughItems"));
 		Assert.True(Shown("Body3 Price"));
 		Assert.Equal(79, PlayerPrefs.GetFloat("Coins"));
@@ -99,9 +101,9 @@ public class ShopTests : GameTest
 	public void BuyingShoesWearsThem()
 	{
 		PlayerPrefs.SetFloat("Coins", 40);
-		Run("click GameManager OpenShop", "click UIManager SelectButtonShoes", "click Shoes2 OnClickShoes", "click UIManager OnClickUnlockItem");
+		Run("click PlayButton", "click ShoesButton", "click Shoes2", "click ItemUnlockButton");
 		Assert.Equal("Do you want to unlock Gan Ning Boots for 40 Gold?", Label("ItemUnlockText"));
-		Run("click UIManager ConfirmUnlockItem", "wait 0.02");
+		Run("click ConfirmUnlockItemButton", "wait 0.02");
 		Assert.Equal("0", Label("CoinText"));
 		Assert.False(Shown("PopUpUnlockItems"));
 		Assert.False(Shown("ItemUnlockButton"));
@@ -114,14 +116,14 @@ public class ShopTests : GameTest
 	public void FullSetOfOneCharacterAddsHundred()
 	{
 		PlayerPrefs.SetFloat("Coins", 200);
-		Run("click GameManager OpenShop", "click UIManager SelectButtonWeapons", "click Dagger Level 1 OnClickWeapon", "click UIManager SelectButtonHead", "click Head1 OnClickHead", "click UIManager SelectButtonBody", "click Body1 OnClickBody", "click UIManager SelectButtonShoes", "click Shoes1 OnClickShoes");
+		Run("click PlayButton", "click WeaponButton", "click Dagger Level 1", "click HeadButton", "click Head1", "click BodyButton", "click Body1", "click ShoesButton", "click Shoes1");
 		Assert.Equal("50", Label("DamageText"));
 		Assert.Equal("0", Label("BonusDamageText"));
-		Run("click UIManager SelectButtonWeapons", "click Tonfa Level 1 OnClickWeapon", "click UIManager OnClickUnlockWeapon", "click UIManager ConfirmUnlockWeapon");
+		Run("click WeaponButton", "click Tonfa Level 1", "click UnlockButton", "click ConfirmUnlockWeaponButton");
 		Assert.Equal("60", Label("DamageText"));
-		Run("click UIManager SelectButtonHead", "click Head2 OnClickHead", "click UIManager OnClickUnlockItem", "click UIManager ConfirmUnlockItem",
-			"click UIManager SelectButtonBody", "click Body2 OnClickBody", "click UIManager OnClickUnlockItem", "click UIManager ConfirmUnlockItem",
-			"click UIManager SelectButtonShoes", "click Shoes2 OnClickShoes", "click UIManager OnClickUnlockItem", "click UIManager ConfirmUnlockItem");
+		Run("click HeadButton", "click Head2", "click ItemUnlockButton", "click ConfirmUnlockItemButton",
+			"click BodyButton", "click Body2", "click ItemUnlockButton", "click ConfirmUnlockItemButton",
+			"click ShoesButton", "click Shoes2", "click ItemUnlockButton", "click ConfirmUnlockItemButton");
 		Assert.Equal("0", Label("CoinText"));
 		Assert.Equal("100", Label("BonusDamageText"));
 		Assert.Equal("160", Label("DamageText"));
