@@ -112,11 +112,12 @@ public static class Scene
 		string[] kinds = { "Weapon", "Head", "Body", "Shoes" };
 		ui.ButtonSelect = new GameObject[4];
 		ui.PanelItems = new GameObject[4];
+		UnityAction[] tabs = { ui.SelectButtonWeapons, ui.SelectButtonHead, ui.SelectButtonBody, ui.SelectButtonShoes };
 		for (int k = 0; k < 4; k++)
 		{
 			ui.ButtonSelect[k] = Make(kinds[k] + "Button", shop, true, new Vector3(-1 + k, 4, 0));
 			ui.ButtonSelect[k].AddComponent<Image>();
-			Wire(ui.ButtonSelect[k], new UnityAction[] { ui.SelectButtonWeapons, ui.SelectButtonHead, ui.SelectButtonBody, ui.SelectButtonShoes }[k]);
+			Wire(ui.ButtonSelect[k], tabs[k]);
 			ui.PanelItems[k] = Make(kinds[k] + "Panel", shop, k == 0);
 		}
 		gm.ButtonWeapon = ui.ButtonSelect[0];

@@ -447,27 +447,19 @@ namespace UnityEngine.Events
 	/// <summary>The calls a scene file adds to a button; Invoke makes them in order.</summary>
 	public class UnityEvent
 	{
-		readonly List<UnityAction> calls = new List<UnityAction>();
+		UnityAction calls;
 
-		public void AddListener(UnityAction call) { calls.Add(call); }
+		public void AddListener(UnityAction call) { calls += call; }
 
-		public void Invoke()
-		{
-			foreach (UnityAction call in calls.ToArray())
-				call();
-		}
+		public void Invoke() { calls?.Invoke(); }
 	}
 
 	public class UnityEvent<T0>
 	{
-		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+		UnityAction<T0> calls;
 
-		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+		public void AddListener(UnityAction<T0> call) { calls += call; }
 
-		public void Invoke(T0 arg0)
-		{
-			foreach (UnityAction<T0> call in calls.ToArray())
-				call(arg0);
-		}
+		public void Invoke(T0 arg0) { calls?.Invoke(arg0); }
 	}
 }
