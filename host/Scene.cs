@@ -165,6 +165,7 @@ public static class Scene
 		MakeButton("NotEnoughEnemyKingShopCoinsButton", ui.PopUpNotEnoughEnemyKing, ui.OpenShopCoinsFromEnemySelectPanel);
 		foreach (string coins in new[] { "600", "1900", "3200", "6500", "13500", "34000", "70000" })
 			MakeButton("Buy" + coins + "CoinsButton", ui.ShopCoinsCanvas, () => ui.OnClickYesIAP("com.tallalor.kungfustickman.buy" + coins + "coins"));
+		MakeButton("ExitShopCoinsButton", ui.ShopCoinsCanvas, () => ui.ShopCoinsCanvas.SetActive(false));
 		ui.TutorialShop = Make("TutorialShop", shop, false);
 		ui.TutorialShopText = Label("TutorialShopText", ui.TutorialShop);
 		ui.TutorialShopButton = Buttons("TutorialShopButton", 8, ui.TutorialShop);
@@ -258,7 +259,7 @@ public static class Scene
 		Make("InitSignal").AddComponent<InitSignal>();
 		StartAdmob admob = Make("StartAdmob").AddComponent<StartAdmob>();
 		Fill(admob, gameOver.transform);
-		Wire(admob.GameOverButton, gm.DoubleCoinGameOver);
+		Wire(admob.GameOverButton, () => { gm.DoubleCoinGameOver(); admob.GameOverButton.SetActive(false); });
 		Make("GameoverManager").AddComponent<GameoverManager>();
 	}
 

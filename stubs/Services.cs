@@ -139,12 +139,12 @@ public class UM_GameServiceManager : SA.Common.Pattern.Singleton<UM_GameServiceM
 
 public static class GoogleMobileAd
 {
-	// No ad ever loads here.
+	// A rewarded video is always ready; watching it shows nothing here.
 	public static bool IsRewardedVideoReady
 	{
 		get
 		{
-			return false;
+			return true;
 		}
 	}
 }

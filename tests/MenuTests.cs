@@ -59,6 +59,10 @@ public class MenuTests : GameTest
 		Run("click Buy600CoinsButton");
 		Assert.Equal("0", Label("CoinText"));
 		Assert.Equal(0, PlayerPrefs.GetFloat("Coins"));
+		Run("click ExitShopCoinsButton", "click ShopCoinsButton");
+		Assert.True(Shown("ShopCoinsCanvas"));
+		Run("click ExitShopCoinsButton");
+		Assert.False(Shown("ShopCoinsCanvas"));
 	}
 
 	[Fact]

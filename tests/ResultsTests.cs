@@ -48,15 +48,16 @@ public class ResultsTests : PlayTest
 	[Fact]
 	public void DoubleCoinsCreditTheRewardAgain()
 	{
-		Over(30000);
-		Run("wait 3.1");
-		Assert.False(StartAdmob.current.GameOverButton.activeSelf);
-		Assert.Equal("3", Label("CoinText"));
+		Over(0);
+		Run("wait 3.5");
 		Refused("click GameOverButton");
-		Assert.Equal("3", Label("CoinText"));
-		Gm.DoubleCoinGameOver();
+		Over(30000);
+		Run("wait 2.5");
+		Refused("click GameOverButton");
+		Run("wait 1", "click GameOverButton");
 		Assert.Equal("6", Label("TotalCoinReceived"));
 		Assert.Equal("6", Label("CoinText"));
+		Refused("click GameOverButton");
 	}
 
 	[Fact]
