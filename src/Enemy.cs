@@ -540,6 +540,9 @@ public class Enemy : MonoBehaviour
                 }
 
             }            
+            // A dead enemy takes no more taps.
+            GetComponent<BoxCollider2D>().enabled = false;
+            GetComponent<CircleCollider2D>().enabled = false;
             // Adds score again on top of the one already added in ApplyDame for this hit.
             PlayerController.current.Score += ScoreBasic * countHit;
             Destroy(this.gameObject, timeDestroy); //Destroy
@@ -585,7 +588,7 @@ public class Enemy : MonoBehaviour
         {
             EnemyAni.state.SetAnimation(0, MovePoseBoss, true);
         }
-        else if (gameObject.name.Contains("Boss2"))
+        else if (gameObject.name.Contains("Boss2") || gameObject.name.Contains("Boss3") || gameObject.name.Contains("Boss4"))
         {
             EnemyAni.state.SetAnimation(0, MovePoseBoss, true);
         }        

@@ -462,7 +462,7 @@ public class GameManager : MonoBehaviour {
 			// percent instead.
 			if (finishCombo > 5) {
 				coinsForCombo = coinsForScore;
-			} else if (finishCombo > 2 && finishPercent < 5) {
+			} else if (finishCombo > 2 && finishPercent < 5 && coinsForScore > 0) {
 				coinsForCombo = coinsForScore - 1;
 			}
 			// Requires more than 1 score coin, so the speed bonus never goes negative here; in the

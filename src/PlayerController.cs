@@ -569,7 +569,7 @@ public class PlayerController : MonoBehaviour
                     // Fury speeds the whole game to 1.2x, and DestroyFuryEffect waits in scaled
                     // time, so a FuryTime of 30 ends after 30 / 1.2 = 25 real seconds.
                     Time.timeScale = 1.2f;
-                    StartCoroutine(DestroyFuryEffect(FuryTime));
+                    StartCoroutine("DestroyFuryEffect", FuryTime);
                     isFury = true;
 
                     SoundManager.transform.Find("Fury").GetComponent<AudioSource>().Play();
@@ -596,7 +596,7 @@ public class PlayerController : MonoBehaviour
 
         FuryShiny.SetActive(false);
         Time.timeScale = 1.2f;
-        StartCoroutine(DestroyFuryEffect(FuryTime));
+        StartCoroutine("DestroyFuryEffect", FuryTime);
         isFury = true;
         // The drain takes 0.25 / FuryTime off the bar every 0.25 scaled seconds. With FuryTime 30
         // that is about 0.0083 per step, so 120 steps (30 s) take a full bar to zero just as fury

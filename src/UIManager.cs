@@ -431,7 +431,8 @@ public class UIManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("CountIndexEnemy", 0);
             countIndexEnemy = 0;
-            if (PlayerPrefs.GetInt("TutorialEnemyKing") == 0)
+            // Wrapping again while the battle step shows leaves the panel where it is.
+            if (PlayerPrefs.GetInt("TutorialEnemyKing") == 0 && !TutorialEnemyKingSelectButton[2].activeSelf)
             {
                 TutorialEnemyKingSelectButton[1].SetActive(false);
                 TutorialEnemyKingSelectButton[2].SetActive(true);

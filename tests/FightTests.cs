@@ -55,6 +55,21 @@ public class FightTests : PlayTest
 		Assert.False(Hero.isFury);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("Idle", Anim(Gm.king));
+		// A match lost during fury: its fury timer does not cut the next match's fury short.
+		Hero.currentMana = Hero.maxMana;
+		Tap(Place(0, 5, 2));
+		Run("click furyButton");
+		Place(0, 1.6f, -1);
+		Run("wait 6", "key Escape");
+		Begin();
+		Hero.currentMana = Hero.maxMana;
+		e = Place(0, 5, 2);
+		Tap(e);
+		Run("click furyButton");
+		Tap(e);
+		Run("wait 24.9");
+		Assert.True(Hero.isFury);
+		Assert.Equal(1.2f, Time.timeScale);
 	}
 
 	[Fact]
@@ -99,6 +114,7 @@ public class FightTests : PlayTest
 				Assert.Equal("Dead_2", Anim(e));
 			Tap(e);
 			Assert.Equal(1, PlayerPrefs.GetFloat(keys[kind]));
+			Assert.Equal(score[kind], Hero.Score);
 			// Killed while a hit plays: the hit never completes, so it does not get up again.
 			Vector3 fallen = e.transform.position;
 			Run("wait 1");
