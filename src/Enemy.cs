@@ -540,9 +540,6 @@ public class Enemy : MonoBehaviour
                 }
 
             }            
-            // A dead enemy takes no more taps.
-            GetComponent<BoxCollider2D>().enabled = false;
-            GetComponent<CircleCollider2D>().enabled = false;
             // Adds score again on top of the one already added in ApplyDame for this hit.
             PlayerController.current.Score += ScoreBasic * countHit;
             Destroy(this.gameObject, timeDestroy); //Destroy

@@ -109,12 +109,21 @@ public class FightTests : PlayTest
 			Assert.Equal(score[kind], Hero.Score);
 			Assert.Equal(1, PlayerPrefs.GetFloat(keys[kind]));
 			Assert.Equal(kind + 1, PlayerPrefs.GetFloat("KilledThisMatch"));
-			Assert.Equal(kind >= 2 ? 1 : 0, PlayerPrefs.GetFloat("FinishCombo"));
+			Assert.Equal(kind >= 2 ? 2 : kind, PlayerPrefs.GetFloat("FinishCombo"));
 			if (kind == 2)
 				Assert.Equal("Dead_2", Anim(e));
 			Tap(e);
 			Assert.Equal(1, PlayerPrefs.GetFloat(keys[kind]));
-			Assert.Equal(score[kind], Hero.Score);
+			if (kind == 0)
+			{
+				// The body takes taps up to the tenth, a finish combo; an eleventh changes nothing.
+				Tap(e, 7);
+				Assert.Equal(1, PlayerPrefs.GetFloat("FinishCombo"));
+				float finished = Hero.Score;
+				Tap(e);
+				Assert.Equal(finished, Hero.Score);
+				Assert.Equal(1, PlayerPrefs.GetFloat("FinishCombo"));
+			}
 			// Killed while a hit plays: the hit never completes, so it does not get up again.
 			Vector3 fallen = e.transform.position;
 			Run("wait 1");
