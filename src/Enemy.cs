@@ -293,7 +293,7 @@ public class Enemy : MonoBehaviour
 
             TrackEntry attack = EnemyAni.state.SetAnimation(0, attackPose, false);
 
-            StartCoroutine(MoveToPosition(gameObject.GetComponent<Transform>(), King.transform.position, 1));
+            StartCoroutine(MoveToPosition(transform, King.transform.position, 1));
             
             // Blocks further movement in FixedUpdate; the enemy now walks only through
             // MoveToPosition.

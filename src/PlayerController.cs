@@ -126,8 +126,8 @@ public class PlayerController : MonoBehaviour
     void Start()
     {
         /* Declare the camera component */
-        this.cameraShake = this.cameraObject.GetComponent(typeof(Shake)) as Shake;
-        this.menushake = GameManager.current.MenuOnScene.GetComponent(typeof(Shake)) as Shake;
+        this.cameraShake = this.cameraObject.GetComponent<Shake>();
+        this.menushake = GameManager.current.MenuOnScene.GetComponent<Shake>();
         SoundManager = GameObject.Find("SoundManager");
 
         //Ghosting
@@ -489,7 +489,7 @@ public class PlayerController : MonoBehaviour
                                     menushake.StartShake(Shake.ShakeType.explosion);
                                     cameraShake.StartShake(Shake.ShakeType.explosion);
                                     //Effect in fury mode
-                                    GameObject eff = Instantiate(effect[furyEffect(PlayerPrefs.GetString("KingSkin"), hit.collider.transform.position.x)]) as GameObject;
+                                    GameObject eff = Instantiate(effect[furyEffect(PlayerPrefs.GetString("KingSkin"), hit.collider.transform.position.x)]);
                                     if (hit.collider.transform.position.x > 0)
                                     {
                                         kingControl.KingAttackRight();
