@@ -126,7 +126,7 @@ public class Enemy : MonoBehaviour
             
             if (transform.position.y > 0)
             {
-                targetPosition.y = King.transform.position.y + 1; ;
+                targetPosition.y = King.transform.position.y + 1;
             }
             else
             {
@@ -135,8 +135,7 @@ public class Enemy : MonoBehaviour
 
             targetPosition.z = transform.position.z;
 
-            string ForceSkin = string.Empty;
-            ForceSkin = PlayerPrefs.GetString("EnemySkin");
+            string ForceSkin = PlayerPrefs.GetString("EnemySkin");
 
             if(ForceSkin == string.Empty)
             {

@@ -143,7 +143,7 @@ public class GameManager : MonoBehaviour {
 	/// spawners exist.
 	/// </summary>
 	public void SpawnEnemy(){
-		choose = RandomTools.PickRandom (Spawner, 3).ToArray ();;
+		choose = RandomTools.PickRandom (Spawner, 3).ToArray ();
 		for (int i = 0; i < choose.Length; i++) {
 			choose [i].GetComponent<EnemySpawner> ().TimeSpawn = 5;
 			choose [i].GetComponent<EnemySpawner> ().OnActive = true;
@@ -156,7 +156,7 @@ public class GameManager : MonoBehaviour {
 	public void RandomFirstSpawn(){
 		updateTimer = true;
 		TotalTime = 0;
-		choose = RandomTools.PickRandom (Spawner, 3).ToArray ();;
+		choose = RandomTools.PickRandom (Spawner, 3).ToArray ();
 		for (int i = 0; i < choose.Length; i++) {
 			choose [i].GetComponent<EnemySpawner> ().TimeSpawn = 1;
 			choose[i].GetComponent<EnemySpawner> ().SpawnBossByProb (100, 0, 0, 0, 0);

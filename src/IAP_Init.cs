@@ -85,8 +85,7 @@ public class IAP_Init : BaseIOSFeaturePreview
 
         if (UIManager.current.SaleOff == 1)
         {
-            float temp = (PackCoin + PackCoin * UIManager.current.PercentSale / 100);
-            return temp;
+            return PackCoin + PackCoin * UIManager.current.PercentSale / 100;
         }
         else
         { return PackCoin; }

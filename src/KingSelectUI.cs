@@ -82,8 +82,7 @@ public class KingSelectUI : MonoBehaviour
     {
         string skillpath = "SkillIcon/";
         // Loads Resources/SkillIcon/Skill_<name>; a missing sprite leaves the icon with no sprite.
-        Sprite launch = Resources.Load<Sprite>(skillpath + "Skill_" + kingName);
-        SkillKing.sprite = launch;
+        SkillKing.sprite = Resources.Load<Sprite>(skillpath + "Skill_" + kingName);
     }
 
     // Update is called once per frame

@@ -667,9 +667,8 @@ public class PlayerController : MonoBehaviour
 
 
             currentMana += manaObjGet;
-            float Valuez = currentMana / maxMana;
 
-            energyBar.ValueF = Valuez;
+            energyBar.ValueF = currentMana / maxMana;
         }
         else
         {
@@ -743,9 +742,8 @@ public class PlayerController : MonoBehaviour
 
 		if(isAttack)
 		{
-            string key = nameAni;
             // Attacks play once on track 1, above the looping idle on track 0.
-            CharAni.state.SetAnimation(1, key, false);
+            CharAni.state.SetAnimation(1, nameAni, false);
             isAttack = false;
         }
     }
@@ -756,9 +754,8 @@ public class PlayerController : MonoBehaviour
 
         if (isAttack)
         {
-            string key = nameAni;
 
-            CharAni.state.SetAnimation(1, key, false);
+            CharAni.state.SetAnimation(1, nameAni, false);
         }
     }
 
@@ -946,10 +943,9 @@ public class PlayerController : MonoBehaviour
         // below.
         CheckFullSet();
 
-        string lvW = _Name_Weapon[_Name_Weapon.Length - 1].ToString();
-        LevelWeapon = lvW;
+        LevelWeapon = _Name_Weapon[_Name_Weapon.Length - 1].ToString();
 
-        switch (lvW)
+        switch (LevelWeapon)
         {
             case "1":
                 Damage = ItemManager.current.damage1;

@@ -343,7 +343,6 @@ public class UIManager : MonoBehaviour
         PlayerController.current.CharPosAtPopup();
         PopUpUnlockItems.SetActive(true);
 
-        string Nameitem = PlayerPrefs.GetString("View" + KindSelect);
         ItemUnlockText.text = "Do you want to unlock " + nameItem + " for " + currentPrice + " Gold?";
 
         if (PlayerPrefs.GetFloat("Coins") < currentPrice)
@@ -608,8 +607,7 @@ public class UIManager : MonoBehaviour
             
 		}
 
-	    Sprite temp = Resources.Load<Sprite>("MAP" + countIndexMap);
-	    MapSelect.GetComponent<Image>().sprite = temp;
+	    MapSelect.GetComponent<Image>().sprite = Resources.Load<Sprite>("MAP" + countIndexMap);
 
 	    if ((PlayerPrefs.GetInt("MAP" + countIndexMap) == 1)|| countIndexMap == 1)
 	    {
@@ -650,8 +648,7 @@ public class UIManager : MonoBehaviour
 
         PopUpUnlockMap.SetActive(true);
         UnlockMapText.text = "Do you want to unlock " + SetNameMap(countIndexMap) + " for " + PriceUnlockMap + " Gold ?";
-        Sprite temp = Resources.Load<Sprite>("MAP" + countIndexMap);
-        MapOnPopUp.GetComponent<Image>().sprite = temp;
+        MapOnPopUp.GetComponent<Image>().sprite = Resources.Load<Sprite>("MAP" + countIndexMap);
         GameManager.current.BackButton.GetComponent<Selectable>().interactable = false;
         OpenShopButton.GetComponent<Selectable>().interactable = false;
     }
