@@ -484,10 +484,10 @@ public class Enemy : MonoBehaviour
             Speed = 0; //Stop running
 
             //Base on current king name, choose the right effect
-            string kingName = furyEffect(PlayerPrefs.GetString("KingSkin"));
+            string effectName = furyEffect(PlayerPrefs.GetString("KingSkin"));
             //Play animation
-            string DeadPoseTest = "Dead_" + kingName;
-            EnemyAni.state.SetAnimation(0, DeadPoseTest, false);
+            string DeadPoseFury = "Dead_" + effectName;
+            EnemyAni.state.SetAnimation(0, DeadPoseFury, false);
 
             Destroy(this.gameObject, timeDestroy); //Destroy
         }

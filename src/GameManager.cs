@@ -32,7 +32,7 @@ public class GameManager : MonoBehaviour {
 	public GameObject nameInputField;
 	public GameObject BackButton;
 	public bool Spawn;
-	float timetemp;
+	float lastSpawnTime;
 	public float timeSpawn = 1;
 	public GameObject SelectedEnemy;
 	public bool isBossMode;
@@ -84,17 +84,17 @@ public class GameManager : MonoBehaviour {
 	void Start () {
 		
 		Spawner = GameObject.FindGameObjectsWithTag ("Spawner");
-		timetemp = Time.time;
+		lastSpawnTime = Time.time;
 	}
 	/// <summary>
-	/// Spawns a new wave every timeSpawn seconds while Spawn is set; timetemp is reset at match
+	/// Spawns a new wave every timeSpawn seconds while Spawn is set; lastSpawnTime is reset at match
 	/// setup so the first wave waits a full interval.
 	/// </summary>
 	void Update () {
 		if (Spawn) {
-			if (Time.time > (timetemp + timeSpawn)) {
+			if (Time.time > (lastSpawnTime + timeSpawn)) {
 				SpawnEnemy ();
-				timetemp = Time.time;
+				lastSpawnTime = Time.time;
 
 			}
 		}
@@ -239,7 +239,7 @@ public class GameManager : MonoBehaviour {
 			Spawner [i].GetComponent<EnemySpawner> ().ResetGame ();
 		}	
 		MainCharacter.ResetGame ();
-		timetemp = Time.time;
+		lastSpawnTime = Time.time;
 		king.KingPosWhenPlay();
 		PlayerPrefs.SetFloat ("FinishCombo",0);
 	}
@@ -287,7 +287,7 @@ public class GameManager : MonoBehaviour {
 		PlayerController.current.CharPosOutScreen ();
 	}
 	void CalculateCoins(){
-		float totaNumberKilled = PlayerPrefs.GetFloat ("KilledThisMatch");
+		float totalNumberKilled = PlayerPrefs.GetFloat ("KilledThisMatch");
 		float totalCombo = PlayerPrefs.GetFloat ("FinishCombo");
 		float scoreThisMatch = PlayerController.current.Score;
 		// Float division: with no kills this match, finishPercent becomes Infinity or NaN, and
@@ -302,7 +302,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		BestScore.text = "BEST SCORE: " + PlayerPrefs.GetFloat ("BestScore");
-		float finishPercent = totalCombo / totaNumberKilled * 100;
+		float finishPercent = totalCombo / totalNumberKilled * 100;
 		float totalTimePlay = PlayerPrefs.GetFloat ("TotalTimePlay");
 		float totalTap = PlayerPrefs.GetFloat ("TotalTap");
 		// Taps per second over TotalTimePlay; a zero play time yields Infinity or NaN, which fails
@@ -357,15 +357,15 @@ public class GameManager : MonoBehaviour {
 		TotalCoinReceived.fontSize = 50;
 	}
 	void RunNumber(float pre,float target,float inc,Text displayText){
-		bool get = false;
-		while (get == false) {
+		bool done = false;
+		while (done == false) {
 			if (pre < target) {
 				pre += inc;
 				displayText.text = pre.ToString ();
 			
 			} else {
 				displayText.text = target.ToString ();
-				get = true;
+				done = true;
 			
 			}
 		

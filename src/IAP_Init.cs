@@ -45,31 +45,31 @@ public class IAP_Init : BaseIOSFeaturePreview
             switch (UIManager.current.id_Item_IAP)
             {
                 case "com.tallalor.kungfustickman.buy600coins":
-                    UIManager.current.AddCoins(setPrice(600));
+                    UIManager.current.AddCoins(coinsWithSale(600));
                     break;
 
                 case "com.tallalor.kungfustickman.buy1900coins":
-                    UIManager.current.AddCoins(setPrice(1900));
+                    UIManager.current.AddCoins(coinsWithSale(1900));
                     break;
 
                 case "com.tallalor.kungfustickman.buy3200coins":
-                    UIManager.current.AddCoins(setPrice(3200));
+                    UIManager.current.AddCoins(coinsWithSale(3200));
                     break;
 
                 case "com.tallalor.kungfustickman.buy6500coins":
-                    UIManager.current.AddCoins(setPrice(6500));
+                    UIManager.current.AddCoins(coinsWithSale(6500));
                     break;
 
                 case "com.tallalor.kungfustickman.buy13500coins":
-                    UIManager.current.AddCoins(setPrice(13500));
+                    UIManager.current.AddCoins(coinsWithSale(13500));
                     break;
 
                 case "com.tallalor.kungfustickman.buy34000coins":
-                    UIManager.current.AddCoins(setPrice(34000));
+                    UIManager.current.AddCoins(coinsWithSale(34000));
                     break;
 
                 case "com.tallalor.kungfustickman.buy70000coins":
-                    UIManager.current.AddCoins(setPrice(70000));
+                    UIManager.current.AddCoins(coinsWithSale(70000));
                     break;
             }
 
@@ -80,7 +80,7 @@ public class IAP_Init : BaseIOSFeaturePreview
         }
     }
 
-    float setPrice(float PackCoin)
+    float coinsWithSale(float PackCoin)
     {
 
         if (UIManager.current.SaleOff == 1)

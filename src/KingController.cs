@@ -67,7 +67,7 @@ public class KingController : MonoBehaviour
     {
         // Only enemies still tagged "Enemy" celebrate; the attacker was retagged "Winner"
         // beforehand.
-        GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
         GameObject[] spawners = GameObject.FindGameObjectsWithTag("Spawner"); //Stop spawner spaw enemy
 
         if (spawners.Length > 0)
@@ -80,16 +80,16 @@ public class KingController : MonoBehaviour
         // Without this GameManager's wave timer switches them back on within a second.
         GameManager.current.Spawn = false;
 
-        if (enemys.Length > 0)
+        if (enemies.Length > 0)
         {
-            for (int i = 0; i < enemys.Length; i++)
+            for (int i = 0; i < enemies.Length; i++)
             {
-                Enemy enemySke = enemys[i].GetComponent<Enemy>();
-                if (enemySke != null)
+                Enemy enemy = enemies[i].GetComponent<Enemy>();
+                if (enemy != null)
                 {
-                    enemySke.Celebrate();
+                    enemy.Celebrate();
                 }                
-                Destroy(enemys[i], 4.5f);
+                Destroy(enemies[i], 4.5f);
             }
         }
 

@@ -305,13 +305,13 @@ public class PlayerController : MonoBehaviour
     private void AllEnemy()
     {
         // Puts every Enemy-tagged object back on layer 0 (Default) and re-enables the fury button.
-        GameObject[] EnemyDie = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 
-        if (EnemyDie.Length > 0)
+        if (enemies.Length > 0)
         {
-            for (int i = 0; i < EnemyDie.Length; i++)
+            for (int i = 0; i < enemies.Length; i++)
             {
-                EnemyDie[i].layer = 0;
+                enemies[i].layer = 0;
             }
         }
         if (!furyButton.GetComponent<Selectable>().interactable)
@@ -324,7 +324,7 @@ public class PlayerController : MonoBehaviour
     private void TouchEnemy()
     {
 
-		int KillEnemyAno = 0;
+		int attackIndex = 0;
 
 		Vector3 pos = posTou[indexPos];
 		Ray ray = Camera.main.ScreenPointToRay(pos);
@@ -398,11 +398,11 @@ public class PlayerController : MonoBehaviour
                                     {
                                         // SetAni values of 6 or more are clamped to 5, for example
                                         // 7 -> 5. Smaller values pass through as they are.
-                                        KillEnemyAno = hit.collider.gameObject.GetComponent<Enemy>().SetAni;
+                                        attackIndex = hit.collider.gameObject.GetComponent<Enemy>().SetAni;
                                     }
                                     else
                                     {
-                                        KillEnemyAno = 5;
+                                        attackIndex = 5;
                                     }
 
                                     // Animation 1 places the hero 3 units from the enemy and the
@@ -410,7 +410,7 @@ public class PlayerController : MonoBehaviour
                                     // An enemy at x = 2 puts the hero at -1 unflipped, while x =
                                     // -2 puts the hero at 1 flipped. x = 0 counts as the left
                                     // side.
-                                    if (KillEnemyAno == 1)
+                                    if (attackIndex == 1)
                                     {
                                         if (hit.collider.transform.position.x > 0)
                                         {
@@ -439,8 +439,8 @@ public class PlayerController : MonoBehaviour
                                         {
                                             NextPosX = hit.collider.transform.position.x - 1f;
                                             transform.localRotation = Quaternion.identity;
-                                            GameObject anos = Instantiate(SlashEffect[0]);
-                                            anos.transform.position = new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y + 2f, hit.collider.transform.position.z);
+                                            GameObject slash = Instantiate(SlashEffect[0]);
+                                            slash.transform.position = new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y + 2f, hit.collider.transform.position.z);
 
                                         }
                                         else
@@ -448,8 +448,8 @@ public class PlayerController : MonoBehaviour
                                             NextPosX = hit.collider.transform.position.x + 1f;
 
 
-                                            GameObject anos = Instantiate(SlashEffect[0]);
-                                            anos.transform.position = new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y + 2f, hit.collider.transform.position.z);
+                                            GameObject slash = Instantiate(SlashEffect[0]);
+                                            slash.transform.position = new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y + 2f, hit.collider.transform.position.z);
                                             transform.localRotation = flippedRotation;
 
                                         }
@@ -460,10 +460,10 @@ public class PlayerController : MonoBehaviour
 
                                     transform.position = new Vector2(NextPosX, hit.collider.transform.position.y);
 
-                                    // For example, typeWeapon "Twin", KillEnemyAno 2 and typeAni 1
+                                    // For example, typeWeapon "Twin", attackIndex 2 and typeAni 1
                                     // give "Attack_Twin_2_1". That animation must exist in the
                                     // skeleton.
-                                    string nameAni = "Attack_" + typeWeapon + "_" + KillEnemyAno + "_" + typeAni;
+                                    string nameAni = "Attack_" + typeWeapon + "_" + attackIndex + "_" + typeAni;
                                     // setAni only plays because isAttack was set above, and it
                                     // clears the flag again.
                                     setAni(nameAni);

@@ -209,11 +209,11 @@ public class UIManager : MonoBehaviour
             }
         }
 
-        GameObject G = GameObject.Find(KindSelect+"Button");
-        if (G != null)
+        GameObject kindButton = GameObject.Find(KindSelect+"Button");
+        if (kindButton != null)
         {
             SelectedContainer.SetActive(true);
-            SelectedContainer.transform.position = G.transform.position;
+            SelectedContainer.transform.position = kindButton.transform.position;
         }
         GameManager.current.InformationPanel.SetActive(false);
         GameManager.current.UnlockButton.SetActive(false);
